@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Attack trigger for cavmagro: holding attacca1 true makes its Update replay the attack each
+/// frame.
+/// </summary>
+public class collidercavmagro : MonoBehaviour
+{
+    public cavmagro nemico;
+    // Use this for initialization
+    void Start()
+    {
+        StartCoroutine("controlloattacco");
+    }
+    void Awake()
+    {
+
+    }
+    IEnumerator controlloattacco()
+    {
+        yield return new WaitForSeconds(3f);
+        // An assignment, so the check always passes: 3 s after start the attack is cleared once
+        // and walking resumes.
+        if (nemico.attacca1 = true)
+        {
+            nemico.attacca1 = false;
+            nemico.corri = true;
+        }
+    }
+    // Update is called once per frame
+    void Update()
+    {
+
+
+    }
+    void OnTriggerStay2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            nemico.attacca1 = true;
+            nemico.corri = false;
+        }
+    }
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            nemico.attacca1 = false;
+            nemico.corri = true;
+        }
+
+    }
+}

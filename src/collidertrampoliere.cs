@@ -1,0 +1,51 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Attack trigger for the stilt walker, which starts its attack through attaccaora.
+/// </summary>
+public class collidertrampoliere : MonoBehaviour
+{
+    public trampoliere nemico;
+    // Use this for initialization
+    void Start()
+    {
+        StartCoroutine("controlloattacco");
+    }
+    void Awake()
+    {
+
+    }
+    IEnumerator controlloattacco()
+    {
+        yield return new WaitForSeconds(3f);
+        // An assignment, so it always passes: after 3 s attacca1 is cleared once.
+        if (nemico.attacca1 = true)
+        {
+            nemico.attacca1 = false;
+        }
+    }
+    // Update is called once per frame
+    void Update()
+    {
+
+
+    }
+    void OnTriggerStay2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            nemico.attaccaora();
+        }
+    }
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            nemico.attacca1 = false;
+        }
+
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Pause menu, currently empty.
+/// </summary>
+public class pausa : MonoBehaviour {
+
+}
