@@ -18,7 +18,7 @@ public class cameranet :  NetworkedMonoBehavior
 	string tipocentrale;
 	
 	/// <summary>
-	/// Weapon codes: 8 pallamedica, 9 ghiaccio, 10 pietra, 11 supersalto.
+	/// Weapon codes: 8 palla, 9 ghiaccio, 10 pietra, 11 supersalto.
 	/// </summary>
 	[NetSync]
 	private int itipocentrale;
@@ -55,7 +55,7 @@ public class cameranet :  NetworkedMonoBehavior
 			centrale.sprite = ghiacciocentrale;
 			itipocentrale = 9;
 		}	
-		else if (inizio.armacent == inizio.armacentrale.pallamedica)
+		else if (inizio.armacent == inizio.armacentrale.palla)
 		{
 			centrale.sprite = pallacentrale;
 			itipocentrale = 8;	

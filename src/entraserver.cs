@@ -9,7 +9,6 @@ using BeardedManStudios.Network.Unity;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Linq;
-using UnityEngine.Networking;
 using UnityEngine.Events;
 
 public class entraserver : NetworkedMonoBehavior

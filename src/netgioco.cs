@@ -191,7 +191,7 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 		energianet = energia;
 	}
 	void controllocentrale(){
-		if (inizio.armacent == inizio.armacentrale.catena) {
+		if (inizio.armacent == inizio.armacentrale.palla) {
 			inizio.potenzacentrale = 35;
 			tipocentrale = "usacatena";
 			itipocentrale = 8;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using InControl;
 
 public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
 {
