@@ -70,7 +70,8 @@ namespace UnityEngine
 
         public static void LogError(object message) => Write("Error: " + message);
 
-        public static void LogException(Exception e) => Write("Exception: " + e.GetType().Name + ": " + e.Message);
+        public static void LogException(Exception e) =>
+            Write("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
 
         static void Write(string line)
         {
