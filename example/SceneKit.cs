@@ -31,9 +31,11 @@ namespace Example
         /// stay out of the scene.</summary>
         public SceneKit(bool asset = false) { this.asset = asset; }
 
-        /// <summary>A root object holding the given components.</summary>
+        /// <summary>A root object holding the given components (in an asset kit, the placeholder of
+        /// that name).</summary>
         public GameObject Add(string name, params Type[] components)
         {
+            if (asset) return With((GameObject)Resources.Load(name), components);
             var go = new GameObject(name);
             go.SetActive(false);
             roots.Add(go);
