@@ -134,6 +134,7 @@ namespace Example
             foreach (var m in typeof(Scenes).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 foreach (var scene in m.GetCustomAttribute<BuildsAttribute>()?.Scenes ?? new string[0])
                     builders[scene] = m;
+            Resources.placeholderMade += Prefabs.Make;
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
             {
                 Resources.UnloadUnusedAssets();

@@ -61,8 +61,8 @@ public class cammello1 : MonoBehaviour {
 
 			}
 		}
-		// This runs every frame while the condition holds, so more than one attivamorto coroutine
-		// can start before Destroy takes effect.
+		// This runs every frame while the condition holds; morte1 guards with uno so the death
+		// coroutine starts once.
 		if (energia <= 0 || gioco.vittoria) {
 			morte1 ();
 		}
@@ -117,7 +117,7 @@ public class cammello1 : MonoBehaviour {
 		anim.SetTrigger ("attacca");
 	}
 	void morte1(){
-		StartCoroutine ("attivamorto");
+		if (uno) { uno = false; StartCoroutine ("attivamorto"); }
 	}
 	void OnTriggerEnter2D(Collider2D col){
 		// The offline branch uses random forces; the net branch uses fixed mid-range values of the
@@ -338,8 +338,7 @@ public class cammello1 : MonoBehaviour {
 		Rigidbody2D soldimorte = Instantiate ((Object)gsoldimorte, new Vector2 (transform.position.x, transform.position.y), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
 		AudioController.Play ("spiaccicato");
 		Rigidbody2D bulletInstance = Instantiate ((Object)cavalieremorto, new Vector2 (transform.position.x, transform.position.y - 1), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
-		// The kill counter and money go up before Destroy, once for each attivamorto that reaches
-		// this point.
+		// The kill counter and money go up before Destroy.
 		inizio.morti++;
 		inizio.soldi = inizio.soldi + soldiuccisione;
 		Destroy (gameObject);

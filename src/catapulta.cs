@@ -21,6 +21,7 @@ public class catapulta : MonoBehaviour {
 	public bool attacca1;
 	public bool attacca2;
 	bool uno = true;
+	bool morto;
 	public GameObject colliderdrago;
 	public bool destra;
 	void Awake () {
@@ -102,7 +103,7 @@ public class catapulta : MonoBehaviour {
 		attacca1 = true;
 	}
 	void morte1(){
-		StartCoroutine ("attivamorto");
+		if (!morto) { morto = true; StartCoroutine ("attivamorto"); }
 	}
 	void OnCollisionEnter2D (Collision2D other)
 	{

@@ -79,8 +79,8 @@ public class cavmagro : MonoBehaviour
                 transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
             }
         }
-        // This check runs every frame until the object is destroyed, so attivamorto is started
-        // again on each frame during its 0.02 s wait.
+        // This check runs every frame until the object is destroyed; morte1 guards with uno so
+        // attivamorto starts once.
         if (energia <= 0 || gioco.vittoria)
         {
 
@@ -139,7 +139,7 @@ public class cavmagro : MonoBehaviour
     }
     void morte1()
     {
-        StartCoroutine("attivamorto");
+        if (uno) { uno = false; StartCoroutine("attivamorto"); }
     }
     /// <summary>
     /// The net branch repeats the same hits with fixed forces set near the middle of each random
@@ -413,13 +413,10 @@ public class cavmagro : MonoBehaviour
         AudioController.Play("spiaccicato");
         Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
         Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
-        // After the first spawn sangue holds the new clone, so repeated runs before Destroy copy
-        // that clone.
+        // After the spawn sangue holds the new clone.
         if(sangue){
         sangue = Instantiate(sangue, new Vector2(transform.position.x, transform.position.y-1), Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
         }
-        // Update starts this coroutine on every frame while the wait runs, so these counters can
-        // rise more than once for one death.
         inizio.morti=inizio.morti+1;
         inizio.soldi = inizio.soldi + soldiuccisione;
 

@@ -60,8 +60,8 @@ public class contadino : MonoBehaviour {
 		
 		
 			
-		// This check runs every frame while the condition holds, so morte1 can start attivamorto
-		// more than once before the object is destroyed.
+		// This check runs every frame while the condition holds; morte1 guards with uno so the
+		// death coroutine starts once.
 		if(energia<=0||gioco.vittoria){
 			morte1();
 		}
@@ -119,7 +119,7 @@ public class contadino : MonoBehaviour {
 		
 		
 		private void morte1(){
-			StartCoroutine("attivamorto");
+			if(uno){uno=false; StartCoroutine("attivamorto");}
 		}
 
 
@@ -300,8 +300,7 @@ public class contadino : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Reward, kill count and Destroy come after a 0.02 s wait, so a late hit can still add to the
-	/// blood and coin spawns.
+	/// Reward, kill count and Destroy come after a 0.02 s wait.
 	/// </summary>
 	private IEnumerator attivamorto(){
 	yield return new WaitForSeconds(0.02f);

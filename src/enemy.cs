@@ -44,6 +44,7 @@ public class enemy : MonoBehaviour
     private bool uno = true;
     
     private bool lancialanciata;
+    private bool morto;
 
     private bool nudist;
 
@@ -104,8 +105,8 @@ public class enemy : MonoBehaviour
         }
 
     
-        // This check runs every frame while energy stays at or below zero, so morte1 can start
-        // attivamorto several times before Destroy takes effect a frame later.
+        // This check runs every frame while energy stays at or below zero; morte1 guards with
+        // morto so attivamorto starts once.
         if (energia <= 0 || gioco.vittoria)
         {
             morte1();
@@ -300,7 +301,7 @@ public class enemy : MonoBehaviour
     {
 
     
-            StartCoroutine("attivamorto");
+            if (!morto) { morto = true; StartCoroutine("attivamorto"); }
 
     }
 
@@ -650,7 +651,7 @@ public class enemy : MonoBehaviour
 
     /// <summary>
     /// The short delay puts spawning off to a later frame. Kill count and money are added before
-    /// Destroy, so each run of this coroutine credits the kill again.
+    /// Destroy.
     /// </summary>
     IEnumerator attivamorto()
     {

@@ -85,8 +85,8 @@ public class enemy2 : MonoBehaviour
 
         }
      
-        // This stays true on every frame until Destroy takes effect, so attivamorto can be started
-        // more than once.
+        // This stays true on every frame until Destroy takes effect; morte1 guards with uno so
+        // attivamorto starts once.
         if (energia <= 0 || gioco.vittoria)
         {
             morte1();
@@ -196,7 +196,7 @@ public class enemy2 : MonoBehaviour
     {
 
     
-            StartCoroutine("attivamorto");
+            if (uno) { uno = false; StartCoroutine("attivamorto"); }
 
     }
 
@@ -523,8 +523,7 @@ public class enemy2 : MonoBehaviour
     }
     
     /// <summary>
-    /// Same death sequence as enemy. It pays 30 money by default, and credits the kill again each
-    /// time the coroutine runs before the object is destroyed.
+    /// Same death sequence as enemy. It pays 30 money by default.
     /// </summary>
     IEnumerator attivamorto()
     {

@@ -83,8 +83,8 @@ public class enemy3 : MonoBehaviour {
 		
 		
 		
-		// A death coroutine starts on every frame this holds until the object is destroyed, so
-		// several can run in the 0.02 s window. Each one that runs adds a kill and money again.
+		// This holds on every frame until the object is destroyed; morte1 guards with uno so the
+		// death coroutine starts once.
 		if(energia <= 0 || gioco.vittoria == true){
 			morte1();
 		}
@@ -176,7 +176,7 @@ public class enemy3 : MonoBehaviour {
 	}
 	
 	void morte1 () {
-		StartCoroutine("attivamorto");
+		if(uno == true){ uno = false; StartCoroutine("attivamorto"); }
 	}
 	
 	
@@ -467,8 +467,8 @@ public class enemy3 : MonoBehaviour {
                        
                        }
                        
-       // The shared counters are updated here once per coroutine run, before Destroy removes the
-       // object at the end of the frame.
+       // The shared counters are updated here once, before Destroy removes the object at the end
+       // of the frame.
        inizio.morti += 1;
        inizio.soldi += soldiuccisione;
         Destroy(gameObject);

@@ -4,7 +4,7 @@ using System.Collections;
 /// Enemy that walks until attacca is set, then throws one projectile every time the reload allows.
 /// </summary>
 public class proiettileuomo : MonoBehaviour {
-    public GameObject rocket;
+    public Rigidbody2D rocket;
     public bool destra;
     Animator anim;
     public GameObject colliderdrago;
@@ -66,8 +66,6 @@ public class proiettileuomo : MonoBehaviour {
             // Horizontal speed between 15 and 36; the throw always goes toward negative x
             // regardless of destra.
             int val = Random.Range (15, 37);
-            // bulletInstance is null if rocket has no Rigidbody2D cast path; the "as" cast of a
-            // GameObject clone yields null.
             Rigidbody2D bulletInstance = Instantiate (rocket, transform.position, Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
             bulletInstance.velocity = new Vector2 (-val, 20);
             uno = false;

@@ -28,6 +28,7 @@ public class soldatoiceberg : MonoBehaviour
     public int energia = 100;
     public float speed = 20;
     private bool uno = true;
+    private bool morto;
     // Use this for initialization
     void Awake()
     {
@@ -48,8 +49,7 @@ public class soldatoiceberg : MonoBehaviour
     }
 	void Update()
     {
-        // Checked every frame; morte1 starts a new attivamorto each frame until the object holding
-        // this script is gone.
+        // Checked every frame; morte1 guards with morto so attivamorto starts once.
         if (energia <= 0 || gioco.vittoria == true)
 			{
             morte1();
@@ -139,7 +139,7 @@ public class soldatoiceberg : MonoBehaviour
     }
    
 	void morte1() {
-            StartCoroutine("attivamorto");
+            if (morto == false) { morto = true; StartCoroutine("attivamorto"); }
     }
 	/// <summary>
 	/// Each particle contact costs one energy point.
@@ -282,10 +282,6 @@ public class soldatoiceberg : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Can run several times because Update keeps calling morte1, so rewards and effects may repeat
-	/// before the destroy takes effect.
-	/// </summary>
 	IEnumerator attivamorto() {
             yield return new WaitForSeconds(0.02f);
 			Rigidbody2D soldimorte = Instantiate(gsoldimorte,new Vector2 (transform.position.x , transform.position.y ), Quaternion.Euler (new Vector3(0,0,0)))as Rigidbody2D;
@@ -294,7 +290,7 @@ public class soldatoiceberg : MonoBehaviour
 			if (sangue) {
 				sangue=Instantiate(sangue,new Vector2 (transform.position.x , transform.position.y -1), Quaternion.Euler (new Vector3(0,0,0)))as GameObject;
 			}
-			// Counts the kill and pays the reward; this happens on every run of this coroutine.
+			// Counts the kill and pays the reward.
 			inizio.morti++;
 			inizio.soldi = inizio.soldi + soldiuccisione;
 			// Destroys the iceberg object rather than this one; removal of the soldier itself

@@ -17,6 +17,7 @@ public class spartano : MonoBehaviour {
 	public bool attaccasalta;
 	public GameObject colliderdrago;
 	bool uno;
+	bool morto;
 
 	public float velocita = 0.13f;
 	public int energia = 1000;
@@ -82,7 +83,7 @@ public class spartano : MonoBehaviour {
 			}
 		}
 		// This is checked every frame, so morte1 keeps being called until attivamorto destroys the
-		// object.
+		// object; morto makes the death start once.
 		if (energia <= 0 || gioco.vittoria == true) {
 			morte1 ();
 		}
@@ -149,7 +150,7 @@ public class spartano : MonoBehaviour {
 		attaccasalta = false;
 	}
 	void morte1() {
-		StartCoroutine ("attivamorto");
+		if (morto == false) { morto = true; StartCoroutine ("attivamorto"); }
 	}
 	void OnTriggerEnter2D(Collider2D col) {
 		if (net == false) {

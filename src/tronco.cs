@@ -74,7 +74,7 @@ public class tronco : MonoBehaviour {
 		}	
 
 		// gioco.vittoria kills every soldier regardless of energia. This check runs every frame
-		// until the object is destroyed.
+		// until the object is destroyed; morte1 guards with uno so the death starts once.
 		if (energia <= 0 || gioco.vittoria) {
 			morte1 ();
 		}
@@ -158,7 +158,7 @@ public class tronco : MonoBehaviour {
 
     void morte1()
     {
-        StartCoroutine("attivamorto"); 
+        if (uno) { uno = false; StartCoroutine("attivamorto"); }
     }   
 
     

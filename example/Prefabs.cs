@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The foe prefabs that the levels load by name (EnemyManager, generatore): each placeholder gets
+    /// the foe script its name stands for, its fields filled as children, its trigger helpers on the
+    /// colliderdrago children, the "nemici" tag and the side it comes from - a name ending in "sx"
+    /// comes from the left (destra false), the others from the right (destra true).
+    /// </summary>
+    public static class Prefabs
+    {
+        /// <summary>Single-player foes by prefab name (without "sx"): the foe script, then its trigger
+        /// helpers for the children colliderdrago, colliderdrago2, ... in that order.</summary>
+        public static readonly Dictionary<string, Type[]> Foes = new Dictionary<string, Type[]>
+        {
+            ["contadino"] = new[] { typeof(contadino), typeof(collidercontadino) },
+            ["contadino2"] = new[] { typeof(contadino), typeof(collidercontadino) },
+            ["cavalieremagro"] = new[] { typeof(cavmagro), typeof(collidercavmagro) },
+            // Knights with a lance to throw and a sword: a long-range and a close-range trigger.
+            ["cavlancia"] = new[] { typeof(enemy), typeof(colliderdrago), typeof(colliderdavicino) },
+            ["cavlanciaspada"] = new[] { typeof(enemy), typeof(colliderdrago), typeof(colliderdavicino) },
+            ["cavrosso"] = new[] { typeof(enemy2), typeof(colliderdrago2) },
+            ["soldatoinverno"] = new[] { typeof(enemy2), typeof(colliderdrago2) },
+            ["arabo"] = new[] { typeof(enemy3), typeof(colliderdrago3) },
+            ["trampoliere"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
+            ["trampolierearabo"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
+            ["trampoliereinverno"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
+            ["trampolieresparta"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
+            ["cammello"] = new[] { typeof(cammello1), typeof(collidercammello) },
+            ["tronco"] = new[] { typeof(tronco), typeof(collidertronco) },
+            ["catapulta"] = new[] { typeof(catapulta), typeof(collidercatapulta) },
+            ["spartano"] = new[] { typeof(spartano), typeof(collidersparta), typeof(colliderspartavicino) },
+            ["corvo"] = new[] { typeof(corvo) },
+            ["principessa"] = new[] { typeof(principessa) },
+            ["iceberg"] = new[] { typeof(iceberg) },
+        };
+
+        /// <summary>Foes that ride a prefab's root as a child of that name, e.g. the soldier on the
+        /// iceberg, whose death destroys the iceberg and so himself.</summary>
+        public static readonly Dictionary<string, Type> Riders = new Dictionary<string, Type>
+        {
+            ["iceberg"] = typeof(soldatoiceberg),
+        };
+
+        /// <summary>Gives a new placeholder what its prefab holds (Resources.placeholderMade).</summary>
+        public static void Make(string path, GameObject go)
+        {
+            bool sx = path.EndsWith("sx");
+            string name = sx ? path.Substring(0, path.Length - 2) : path;
+            if (!Foes.TryGetValue(name, out var types)) return;
+            var kit = new SceneKit(asset: true);
+            kit.Add(path, SceneKit.Body).tag = "nemici";
+            var foe = (MonoBehaviour)kit.With(go, types[0]).GetComponent(types[0]);
+            MonoBehaviour rider = null;
+            if (Riders.TryGetValue(name, out var riderType))
+            {
+                rider = (MonoBehaviour)kit.Child(go, riderType.Name, SceneKit.Body).AddComponent(riderType);
+                rider.GetType().GetField("iceberg")?.SetValue(rider, go);
+            }
+            kit.Finish();
+            for (int i = 1; i < types.Length; i++)
+            {
+                string slot = i == 1 ? "colliderdrago" : "colliderdrago" + i;
+                var child = go.transform.Find(slot)?.gameObject ?? kit.Child(go, slot);
+                kit.Fill((MonoBehaviour)kit.With(child, types[i], typeof(BoxCollider2D)).GetComponent(types[i]));
+                child.GetComponent<BoxCollider2D>().isTrigger = true;
+            }
+            foreach (var script in new[] { foe, rider })
+                script?.GetType().GetField("destra")?.SetValue(script, !sx);
+        }
+    }
+}
