@@ -73,7 +73,8 @@ namespace Example
                 Engine.Step(Frame);
                 if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != before || Engine.FrameCount == 1)
                     Engine.Step(Frame);
-                foreach (var go in hostObjects.ToArray()) { Object.Destroy(go); hostObjects.Remove(go); }
+                hostObjects.RemoveWhere(g => !g);
+                foreach (var go in hostObjects) Object.Destroy(go);
             }
         }
 
@@ -158,7 +159,7 @@ namespace Example
                 case null: return "null";
                 case Object o: return o ? o.name : "null";
                 case string s: return "\"" + s + "\"";
-                case Array a: return "[" + string.Join(", ", a.Cast<object>().Select(Describe)) + "]";
+                case System.Collections.ICollection a: return "[" + string.Join(", ", a.Cast<object>().Select(Describe)) + "]";
                 case IFormattable f: return f.ToString(null, CultureInfo.InvariantCulture);
                 default: return value.ToString();
             }
@@ -214,7 +215,7 @@ namespace Example
                         Button b => b.interactable ? "enabled" : "disabled",
                         Image i => (i.enabled ? "" : "off ") + (i.sprite ? i.sprite.name : "none") + (i.fillAmount < 1f ? " " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""),
                         SpriteRenderer r => r.enabled ? "visible" : "invisible",
-                        Camera cam => "size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture),
+                        Camera cam => "size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture) + " at " + cam.transform.position,
                         _ => null
                     };
                     if (value != null) state[c] = value;

@@ -1,5 +1,5 @@
 // Stand-in for the audio plugin: there is no sound device here, so Play and Stop log the sound they
-// would play or stop, and the category volumes are kept.
+// would play or stop, and the category volumes are kept (a change of volume is logged).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,6 +13,7 @@ public static class AudioController
 
     public static void SetCategoryVolume(string name, float volume)
     {
+        if (volumes.TryGetValue(name, out var old) && old == volume) return;
         volumes[name] = volume;
         Debug.Log("Sound: " + name + " volume " + volume);
     }

@@ -118,7 +118,11 @@ namespace UnityEngine
         {
             if (transform is RectTransform) return;
             var rect = new RectTransform { gameObject = this };
-            rect.CopyFrom(transform);
+            Transform old = transform, parent = old.parent;
+            old.parent = null;
+            rect.CopyFrom(old);
+            rect.parent = parent;
+            foreach (Transform child in old) child.parent = rect;
             components[components.IndexOf(transform)] = rect;
             transform = rect;
         }
