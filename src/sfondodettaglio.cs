@@ -12,7 +12,7 @@ public class sfondodettaglio : MonoBehaviour {
 		if (inizio.livelloscelto <= 5) {
 			sfondodett = (Sprite)Resources.Load ("sfondoliv1", typeof(Sprite));
 			GetComponent<SpriteRenderer> ().sprite = sfondodett;
-		}else if(inizio.livelloscelto >= 6 || inizio.livelloscelto <= 10 ){
+		}else if(inizio.livelloscelto >= 6 && inizio.livelloscelto <= 10 ){
 			sfondodett = (Sprite)Resources.Load ("sfondi/deserto/deserto1", typeof(Sprite));
 			GetComponent<SpriteRenderer> ().sprite = sfondodett;
 		}

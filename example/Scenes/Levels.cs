@@ -14,9 +14,10 @@ namespace Example
             var kit = new SceneKit();
             var ad = kit.Add("reclame");
             var sky = kit.Add("cielo", typeof(sfondo), typeof(cielo), typeof(SpriteRenderer), typeof(Animator));
-            sky.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "cielo scena" };
+            sky.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "cielo " + scene };
             kit.Add("nuvole", typeof(muovicielo), typeof(SpriteRenderer));
-            kit.Add("sfondodettaglio", typeof(sfondodettaglio), typeof(SpriteRenderer));
+            kit.Add("sfondodettaglio", typeof(sfondodettaglio), typeof(SpriteRenderer))
+                .GetComponent<SpriteRenderer>().sprite = new Sprite { name = "sfondo " + scene };
             var camera = kit.Add("Main Camera", typeof(Camera), typeof(zoomcamera));
             camera.transform.position = new Vector3(0, 0, -10);
             camera.GetComponent<Camera>().orthographicSize = 14;
