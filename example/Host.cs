@@ -191,7 +191,7 @@ namespace Example
                     else if (known ? old != pair.Value : shown.ContainsKey(((Component)pair.Key).gameObject))
                         output.WriteLine(Label(pair.Key) + ": " + (known ? old + " -> " : "") + pair.Value);
                 }
-                foreach (var gone in shown.Keys.OfType<GameObject>().Where(g => !next.ContainsKey(g) && g.transform.parent == null))
+                foreach (var gone in shown.Keys.OfType<GameObject>().Where(g => !next.ContainsKey(g) && g.transform.parent is null))
                     output.WriteLine("gone: " + gone.name);
             }
             scene = now;

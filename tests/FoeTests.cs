@@ -81,4 +81,193 @@ public class FoeTests
         Assert.Equal(2, inizio.morti);
         Assert.Equal(2 * pay, inizio.soldi);
     }
+
+    [Theory]
+    [InlineData("contadino", "colliderdrago", "attacca3", true, true)]
+    [InlineData("cavalieremagro", "colliderdrago", "attacca3", true, true)]
+    [InlineData("cavlancia", "colliderdrago2", "attacco2", false, true)]
+    [InlineData("cavrosso", "colliderdrago", "attacca3", true, true)]
+    [InlineData("arabo", "colliderdrago", "attacco3", false, true)]
+    [InlineData("trampoliere", "colliderdrago", "attacco3", false, true)]
+    [InlineData("cammello", "colliderdrago", "attacca", true, true)]
+    [InlineData("tronco", "colliderdrago", "attacca", true, true)]
+    [InlineData("catapulta", "colliderdrago", "attacca", true, false)]
+    [InlineData("spartano", "colliderdrago2", "attaccaspada", true, true)]
+    public void FoeAttacksWhileItsTriggerHoldsThePlayerAndWalksWhenItLeaves(string prefab, string helper, string attack, bool stops, bool walksAgain)
+    {
+        var host = Start();
+        var foe = Spawn(prefab, 10);
+        host.Run(0.1f);
+        var trigger = foe.transform.Find(helper).gameObject;
+        float held = 0f;
+        for (int frame = 0; frame < 360; frame++)
+        {
+            Touch(trigger, "gigante", "Player", "OnTriggerStay2D");
+            float x = foe.transform.position.x;
+            host.Run(Host.Frame);
+            if (frame >= 240) held += x - foe.transform.position.x;
+        }
+        Assert.Contains(attack, foe.GetComponent<Animator>().triggers);
+        Touch(trigger, "gigante", "Player", "OnTriggerExit2D");
+        float before = foe.transform.position.x;
+        host.Run(2f);
+        float walked = before - foe.transform.position.x;
+        Assert.Equal(walksAgain, walked > 0f);
+        if (stops) Assert.True(held < walked / 4 || !walksAgain && held == 0f, "held " + held + ", walked " + walked);
+    }
+
+    /// <summary>The velocities of the shots launched so far; the shots are cleared.</summary>
+    static Vector2[] Shots()
+    {
+        var shots = Object.FindObjectsOfType<Rigidbody2D>().Where(r => r.name == "rocket(Clone)").ToArray();
+        foreach (var shot in shots) Object.Destroy(shot.gameObject);
+        return shots.Select(r => r.velocity).ToArray();
+    }
+
+    [Fact]
+    public void RangedFoesLaunchTheirShotWithTheVelocityTheirCodeSets()
+    {
+        var host = Start();
+        // The lance knight throws its lance once its long-range trigger holds the giant (at most 1 s).
+        var knight = Spawn("cavlancia", 10);
+        var knightsx = Spawn("cavlanciasx", -10);
+        host.Run(0.1f);
+        for (int frame = 0; frame < 90; frame++)
+        {
+            Touch(knight.transform.Find("colliderdrago").gameObject, "gigante", "Player", "OnTriggerStay2D");
+            Touch(knightsx.transform.Find("colliderdrago").gameObject, "gigante", "Player", "OnTriggerStay2D");
+            host.Run(Host.Frame);
+        }
+        var shots = Shots().OrderBy(v => v.x).ToArray();
+        Assert.Equal(2, shots.Length);
+        Assert.InRange(shots[0].x, -36f, -15f);
+        Assert.InRange(shots[1].x, 15f, 36f);
+        Assert.All(shots, v => Assert.Equal(20f, v.y));
+        Assert.False(knight.transform.Find("lancia").GetComponent<SpriteRenderer>().enabled);
+        Assert.Contains("Sound: play Lancia", TestKit.Log);
+
+        // The catapult's animation event: the shot leaves 6 units above it.
+        var catapult = Spawn("catapulta", 10);
+        host.Run(0.1f);
+        catapult.SendMessage("sparaforte");
+        Assert.Equal(6f, GameObject.Find("rocket(Clone)").transform.position.y);
+        var stone = Shots().Single();
+        Assert.InRange(stone.x, -32f, -11f);
+        Assert.Equal(20f, stone.y);
+        host.Run(Host.Frame);
+
+        // The soldier on the iceberg throws his one spear.
+        var soldier = Spawn("icebergsx", -10).transform.Find("soldatoiceberg").gameObject;
+        host.Run(0.1f);
+        soldier.SendMessage("attaccaora");
+        host.Run(1.1f);
+        soldier.SendMessage("attaccaora");
+        host.Run(1.1f);
+        var spear = Shots().Single();
+        Assert.InRange(spear.x, 15f, 36f);
+        Assert.Equal(20f, spear.y);
+
+        // No prefab holds the projectile man: one of his own, who throws once per 23 s reload.
+        var kit = new SceneKit();
+        var man = kit.With(kit.Add("proiettileuomo", SceneKit.Body), typeof(proiettileuomo)).GetComponent<proiettileuomo>();
+        kit.Finish();
+        man.attacca = true;
+        host.Run(5f);
+        var bolt = Shots().Single();
+        Assert.InRange(bolt.x, -36f, -15f);
+        Assert.Equal(20f, bolt.y);
+    }
+
+    [Fact]
+    public void CrowFliesAcrossAndPaysTenForASwat()
+    {
+        var host = Start();
+        var crow = Spawn("corvo", 10);
+        var crowsx = Spawn("corvosx", -10);
+        host.Run(0.5f);
+        Assert.Contains("Sound: play uccello", TestKit.Log);
+        Assert.Equal(486f, crow.transform.position.y);
+        Assert.True(crow.transform.position.x < 10f && crowsx.transform.position.x > -10f);
+        Assert.Equal(0f, crow.GetComponent<Rigidbody2D>().gravityScale);
+
+        Touch(crow, "manopiegatadx");
+        host.Run(0.1f);
+        Assert.Equal(10, inizio.soldi);
+        Assert.Contains("morto", crow.GetComponent<Animator>().triggers);
+        Assert.Equal(6f, crow.GetComponent<Rigidbody2D>().gravityScale);
+        Assert.NotNull(GameObject.Find("gsoldimorte(Clone)"));
+        Assert.NotNull(GameObject.Find("sangue(Clone)"));
+        host.Run(33f);
+        Assert.False(crowsx);
+    }
+
+    [Fact]
+    public void KillingThePrincessGivesTheGiantBackItsFullHealth()
+    {
+        var host = Start();
+        inizio.energiagigante = 150;
+        gioco.energia = 20;
+        var princess = Spawn("principessa", 10);
+        host.Run(0.5f);
+        Assert.True(princess.transform.position.x < 10f);
+        Touch(princess, "gambadx");
+        host.Run(0.1f);
+        Assert.False(princess);
+        Assert.Equal(150f, gioco.energia);
+        Assert.NotNull(GameObject.Find("gcuore(Clone)"));
+        Assert.Equal(0, inizio.soldi);
+    }
+
+    [Fact]
+    public void IcebergPicksItsSideAndItsSoldierTakesItAlongWhenHeDies()
+    {
+        var host = Start();
+        var berg = Spawn("iceberg", 10);
+        var bergsx = Spawn("icebergsx", -10);
+        host.Run(0.1f);
+        Assert.Contains("iceberg", berg.GetComponent<Animator>().triggers);
+        Assert.Contains("icebergsx", bergsx.GetComponent<Animator>().triggers);
+        var soldier = berg.transform.Find("soldatoiceberg").gameObject;
+        Touch(soldier, "gambadx");
+        Assert.Equal(80, soldier.GetComponent<soldatoiceberg>().energia);
+        Touch(soldier, "confine");
+        Engine.Step(0.005f);
+        Engine.Step(0.005f);
+        Engine.Step(0.05f);
+        host.Run(0.1f);
+        Assert.False(berg);
+        Assert.Equal(1, inizio.morti);
+        Assert.Equal(50, inizio.soldi);
+    }
+
+    [Theory]
+    [InlineData(5, 1.8f, 1000)]
+    [InlineData(10, 2f, 3000)]
+    [InlineData(15, 2.3f, 6000)]
+    [InlineData(20, 3f, 10000)]
+    public void BossTakesHitsThroughItsArmAndPaysOnceAtZero(int level, float speed, int pay)
+    {
+        var host = Start();
+        inizio.livelloscelto = level;
+        inizio.morti = 4;
+        var kit = new SceneKit();
+        var boss = kit.Add("mostro1", typeof(Animator), typeof(mostro1));
+        var arm = kit.Child(boss, "bracciomostro1", typeof(BoxCollider2D), typeof(bracciomostro1));
+        kit.Finish();
+        var monster = boss.GetComponent<mostro1>();
+        Assert.Equal(speed, boss.GetComponent<Animator>().speed);
+        Assert.Equal(0, inizio.morti);
+
+        Touch(arm, "gambadx");
+        host.Run(Host.Frame);
+        Assert.Equal(980, monster.energia);
+        Assert.Equal(980f, monster.barraenergia.value);
+        Assert.Contains("colpito", monster.barraenergia.GetComponent<Animator>().triggers);
+        Assert.NotNull(GameObject.Find("effetto(Clone)"));
+        while (monster.energia > 0) Touch(arm, "gambasx");
+        host.Run(1f);
+        Assert.Equal(pay, inizio.soldi);
+        Assert.Equal(1, inizio.morti);
+        Assert.Contains("distrutto", boss.GetComponent<Animator>().triggers);
+    }
 }

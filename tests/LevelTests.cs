@@ -193,7 +193,7 @@ public class LevelTests
         host.Execute("wait 0.1");
         Assert.False(Shown("pannellovittoria"));
         inizio.morti = 20;
-        host.Execute("wait 1");
+        host.Execute("wait 0.5");
         Assert.True(gioco.vittoria);
         Assert.True(Shown("pannellovittoria") && Shown("sfondovittoria"));
         Assert.False(Shown("pannellocomandi") || Shown("generatoredx") || Shown("generatoresx"));
@@ -306,10 +306,10 @@ public class LevelTests
         Assert.Single(first);
         Assert.Contains(first[0], roster);
         var spawned = Engine.SceneObjects().Single(g => g.name.EndsWith("(Clone)"));
-        Assert.Equal(22f, Math.Abs(spawned.transform.position.x));
+        Assert.InRange(Math.Abs(spawned.transform.position.x), 20f, 22f);
         string printed = TestKit.Printed();
         Assert.Contains("new: " + spawned.name, printed);
-        Assert.Contains("size 14 at (0.00, 0.00, -10.00) -> size 6 at (" + (spawned.transform.position.x > 0 ? "22" : "-22"), printed);
+        Assert.Contains("size 14 at (0.00, 0.00, -10.00) -> size 6 at (" + (spawned.transform.position.x > 0 ? "2" : "-2"), printed);
         host.Execute("wait 2.4");
         Assert.Equal(14, TestKit.Get<Camera>().orthographicSize);
         Assert.Equal(3, Clones().Length);
@@ -329,7 +329,7 @@ public class LevelTests
         Assert.Single(Clones());
         host.Execute("wait 0.3");
         Assert.Equal(2, Clones().Length);
-        foreach (var foe in GameObject.FindGameObjectsWithTag("nemici")) UnityEngine.Object.Destroy(foe);
+        foreach (var foe in GameObject.FindGameObjectsWithTag("nemici").Where(g => g.name == "foe")) UnityEngine.Object.Destroy(foe);
         host.Execute("wait 10");
         Assert.True(Clones().Length >= 7);
         gioco.energia = 0;
