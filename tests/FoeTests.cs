@@ -82,6 +82,35 @@ public class FoeTests
         Assert.Equal(2 * pay, inizio.soldi);
     }
 
+    [Fact]
+    public void PeasantsKickedToDeathInLevelOneCountPayAndTenWin()
+    {
+        var host = TestKit.Start();
+        Random.InitState(1);
+        host.Execute("GESTIONEMENU.caricaliv 1");
+        host.Execute("wait 14");
+        for (int kill = 1; kill <= 10; kill++)
+        {
+            for (int i = 0; i < 9 && TestKit.Get<contadino>() == null; i++) host.Execute("wait 1");
+            var peasant = TestKit.Get<contadino>().gameObject;
+            Assert.Equal("nemici", peasant.tag);
+            TestKit.Printed();
+            for (int i = 0; i < 30 && peasant; i++) host.Execute("hit contadino gambadx");
+            host.Execute("wait 0.1");
+            string printed = TestKit.Printed();
+            Assert.Contains("gone: " + peasant.name, printed);
+            if (kill < 10) Assert.Equal(kill, inizio.morti);
+            if (kill == 1)
+            {
+                Assert.Contains("cameragui/textmorti (Text): \"0\" -> \"1\"", printed);
+                Assert.Contains("cameragui/soldi (Text): \"0\" -> \"10\"", printed);
+            }
+        }
+        // The tenth kill wins; the foes still on the field die with it and pay too.
+        Assert.True(gioco.vittoria);
+        Assert.True(TestKit.Find("pannellovittoria").activeSelf);
+    }
+
     [Theory]
     [InlineData("contadino", "colliderdrago", "attacca3", true, true)]
     [InlineData("cavalieremagro", "colliderdrago", "attacca3", true, true)]
@@ -245,29 +274,25 @@ public class FoeTests
     [InlineData(10, 2f, 3000)]
     [InlineData(15, 2.3f, 6000)]
     [InlineData(20, 3f, 10000)]
-    public void BossTakesHitsThroughItsArmAndPaysOnceAtZero(int level, float speed, int pay)
+    public void BossTakesHitsThroughItsArmPaysOnceAtZeroAndWinsTheLevel(int level, float speed, int pay)
     {
-        var host = Start();
-        inizio.livelloscelto = level;
+        var host = TestKit.Start();
         inizio.morti = 4;
-        var kit = new SceneKit();
-        var boss = kit.Add("mostro1", typeof(Animator), typeof(mostro1));
-        var arm = kit.Child(boss, "bracciomostro1", typeof(BoxCollider2D), typeof(bracciomostro1));
-        kit.Finish();
-        var monster = boss.GetComponent<mostro1>();
-        Assert.Equal(speed, boss.GetComponent<Animator>().speed);
+        host.Execute("GESTIONEMENU.caricaliv " + level);
+        var monster = TestKit.Get<mostro1>();
+        Assert.Equal(speed, monster.GetComponent<Animator>().speed);
         Assert.Equal(0, inizio.morti);
 
-        Touch(arm, "gambadx");
-        host.Run(Host.Frame);
-        Assert.Equal(980, monster.energia);
-        Assert.Equal(980f, monster.barraenergia.value);
+        host.Execute("hit bracciomostro1 gambadx");
+        Assert.Equal(1000 - inizio.potenzascarpe, monster.energia);
+        Assert.Equal(monster.energia, monster.barraenergia.value);
         Assert.Contains("colpito", monster.barraenergia.GetComponent<Animator>().triggers);
         Assert.NotNull(GameObject.Find("effetto(Clone)"));
-        while (monster.energia > 0) Touch(arm, "gambasx");
-        host.Run(1f);
-        Assert.Equal(pay, inizio.soldi);
+        while (monster.energia > 0) host.Execute("hit bracciomostro1 gambadx");
+        host.Execute("wait 1");
+        Assert.Contains("distrutto", monster.GetComponent<Animator>().triggers);
         Assert.Equal(1, inizio.morti);
-        Assert.Contains("distrutto", boss.GetComponent<Animator>().triggers);
+        Assert.True(gioco.vittoria);
+        Assert.Equal(pay + 100 * level, inizio.soldi);
     }
 }
