@@ -662,8 +662,7 @@ public class enemy : MonoBehaviour
         Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
 
 
-        // The prefab reference is overwritten with the spawned instance. Later runs then clone
-        // that instance instead of the original prefab.
+        // The prefab reference is overwritten with the spawned instance.
         if (sangue)
         {
             sangue = Instantiate(sangue, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
