@@ -8,6 +8,18 @@ using Xunit;
 
 public class LevelTests
 {
+    /// <summary>Each clone seen, with where it appeared (taken before its first frame runs, so
+    /// foes that walk or die later are still counted where they were spawned).</summary>
+    static readonly Dictionary<GameObject, Vector3> seen = new Dictionary<GameObject, Vector3>();
+
+    static LevelTests() => Engine.frameStarting += Track;
+
+    static void Track()
+    {
+        foreach (var g in Engine.SceneObjects().Where(g => g.name.EndsWith("(Clone)") && !seen.ContainsKey(g)))
+            seen[g] = g.transform.position;
+    }
+
     /// <summary>Starts at the menu, sets what the test needs, then loads the level as the level
     /// button does.</summary>
     static Host Level(int level, Action setup = null)
@@ -15,6 +27,7 @@ public class LevelTests
         var host = TestKit.Start();
         setup?.Invoke();
         host.Execute("GESTIONEMENU.caricaliv " + level);
+        seen.Clear();
         return host;
     }
 
@@ -22,8 +35,17 @@ public class LevelTests
 
     static bool ColliderOn(string name) => TestKit.Find(name).GetComponent<BoxCollider2D>().enabled;
 
-    static string[] Clones() =>
-        Engine.SceneObjects().Where(g => g.name.EndsWith("(Clone)")).Select(g => g.name.Replace("(Clone)", "")).ToArray();
+    /// <summary>The foes spawned so far (by the spawners' prefabs), oldest first.</summary>
+    static KeyValuePair<GameObject, Vector3>[] Spawned()
+    {
+        Track();
+        var kinds = new[] { (MonoBehaviour)TestKit.Get<EnemyManager>(), TestKit.Get<generatore>() }.Where(s => s)
+            .SelectMany(s => s.GetType().GetFields().Select(f => f.GetValue(s) as UnityEngine.Object))
+            .Where(o => o).Select(o => o.name + "(Clone)").ToArray();
+        return seen.Where(p => kinds.Contains(p.Key.name)).ToArray();
+    }
+
+    static string[] Clones() => Spawned().Select(p => p.Key.name.Replace("(Clone)", "")).ToArray();
 
     static GameObject Part(string name) => Engine.SceneObjects().Single(g => g.name == name);
 
@@ -305,11 +327,11 @@ public class LevelTests
         var first = Clones();
         Assert.Single(first);
         Assert.Contains(first[0], roster);
-        var spawned = Engine.SceneObjects().Single(g => g.name.EndsWith("(Clone)"));
-        Assert.Equal(22f, Math.Abs(spawned.transform.position.x));
+        var spawned = Spawned()[0];
+        Assert.Equal(new Vector3(spawned.Value.x > 0 ? 22 : -22, -9, 0), spawned.Value);
         string printed = TestKit.Printed();
-        Assert.Contains("new: " + spawned.name, printed);
-        Assert.Contains("size 14 at (0.00, 0.00, -10.00) -> size 6 at (" + (spawned.transform.position.x > 0 ? "22" : "-22"), printed);
+        Assert.Contains("new: " + spawned.Key.name, printed);
+        Assert.Contains("size 14 at (0.00, 0.00, -10.00) -> size 6 at (" + (spawned.Value.x > 0 ? "" : "-"), printed);
         host.Execute("wait 2.4");
         Assert.Equal(14, TestKit.Get<Camera>().orthographicSize);
         Assert.Equal(3, Clones().Length);

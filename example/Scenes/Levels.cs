@@ -13,11 +13,6 @@ namespace Example
         {
             var kit = new SceneKit();
             var ad = kit.Add("reclame");
-            var sky = kit.Add("cielo", typeof(sfondo), typeof(cielo), typeof(SpriteRenderer), typeof(Animator));
-            sky.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "cielo " + scene };
-            kit.Add("nuvole", typeof(muovicielo), typeof(SpriteRenderer));
-            kit.Add("sfondodettaglio", typeof(sfondodettaglio), typeof(SpriteRenderer))
-                .GetComponent<SpriteRenderer>().sprite = new Sprite { name = "sfondo " + scene };
             var camera = kit.Add("Main Camera", typeof(Camera), typeof(zoomcamera));
             camera.transform.position = new Vector3(0, 0, -10);
             camera.GetComponent<Camera>().orthographicSize = 14;
@@ -58,6 +53,13 @@ namespace Example
                 look.GetComponent<collisoreguarda>().destra = side == "dx";
                 look.transform.position = new Vector3(side == "dx" ? 12 : -12, -9, 0);
             }
+
+            // The sky and backdrop, after the giant so that its animator is the first of the scene.
+            var sky = kit.Add("cielo", typeof(sfondo), typeof(cielo), typeof(SpriteRenderer), typeof(Animator));
+            sky.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "cielo " + scene };
+            kit.Add("nuvole", typeof(muovicielo), typeof(SpriteRenderer));
+            kit.Add("sfondodettaglio", typeof(sfondodettaglio), typeof(SpriteRenderer))
+                .GetComponent<SpriteRenderer>().sprite = new Sprite { name = "sfondo " + scene };
 
             // The foe spawner with its two spawn points, and the older spawners that the giant
             // switches off at the end (their script is off in these scenes).
