@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             if (transform is RectTransform) return;
             var rect = new RectTransform { gameObject = this };
-            rect.CopyFrom(transform);
+            rect.TakePlaceOf(transform);
             components[components.IndexOf(transform)] = rect;
             transform = rect;
         }
@@ -232,6 +232,15 @@ namespace UnityEngine
             localPosition = other.localPosition;
             localRotation = other.localRotation;
             localScale = other.localScale;
+        }
+
+        /// <summary>Takes the other's place: its values, its parent and its children.</summary>
+        internal void TakePlaceOf(Transform other)
+        {
+            CopyFrom(other);
+            parentTransform = other.parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(other)] = this;
+            foreach (var child in other.children) { child.parentTransform = this; children.Add(child); }
         }
 
         public Vector3 position
