@@ -73,7 +73,8 @@ namespace Example
                 Engine.Step(Frame);
                 if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != before || Engine.FrameCount == 1)
                     Engine.Step(Frame);
-                foreach (var go in hostObjects.ToArray()) { Object.Destroy(go); hostObjects.Remove(go); }
+                foreach (var go in hostObjects) Object.Destroy(go);
+                hostObjects.RemoveWhere(go => !go);
             }
         }
 
