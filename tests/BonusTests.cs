@@ -2,7 +2,6 @@ using System.Linq;
 using Example;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.UI;
 using Xunit;
 
 public class BonusTests
