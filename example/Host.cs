@@ -21,7 +21,9 @@ namespace Example
         readonly TextWriter output;
         readonly HashSet<GameObject> hostObjects = new HashSet<GameObject>();
         Dictionary<Object, string> shown = new Dictionary<Object, string>();
+        Dictionary<string, string> labels = new Dictionary<string, string>();
         string scene;
+        int sceneHandle;
 
         public Host(TextWriter output)
         {
@@ -69,9 +71,9 @@ namespace Example
             int frames = Math.Max(1, (int)Math.Round(seconds / Frame));
             for (int i = 0; i < frames && !Engine.QuitRequested; i++)
             {
-                string before = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+                int before = UnityEngine.SceneManagement.SceneManager.GetActiveScene().handle;
                 Engine.Step(Frame);
-                if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != before || Engine.FrameCount == 1)
+                if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().handle != before || Engine.FrameCount == 1)
                     Engine.Step(Frame);
                 foreach (var go in hostObjects.ToArray()) { Object.Destroy(go); hostObjects.Remove(go); }
             }
@@ -167,13 +169,21 @@ namespace Example
         // ---- what is on screen ----
 
         /// <summary>Prints what changed since the last report: the scene, objects made, gone,
-        /// shown or hidden, texts, images, buttons, bars. A new scene is named, not listed.</summary>
+        /// shown or hidden, texts, images, buttons, bars. A new scene is named, not listed; the same
+        /// scene loaded again is named, with what differs from before in sight, object by object.</summary>
         public void Report()
         {
-            string now = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+            var now = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
             var next = Snapshot();
-            if (now != scene)
-                output.WriteLine("scene: " + now);
+            if (now.handle != sceneHandle)
+            {
+                output.WriteLine("scene: " + now.name);
+                if (now.name == scene)
+                    foreach (var pair in next)
+                        if (labels.TryGetValue(Label(pair.Key), out var old) && old != pair.Value &&
+                            (pair.Key is GameObject || ((Component)pair.Key).gameObject.activeInHierarchy))
+                            output.WriteLine(Label(pair.Key) + ": " + (pair.Key is GameObject ? "" : old + " -> ") + pair.Value);
+            }
             else
             {
                 foreach (var pair in next)
@@ -193,8 +203,11 @@ namespace Example
                 foreach (var gone in shown.Keys.OfType<GameObject>().Where(g => !next.ContainsKey(g) && g.transform.parent == null))
                     output.WriteLine("gone: " + gone.name);
             }
-            scene = now;
+            scene = now.name;
+            sceneHandle = now.handle;
             shown = next;
+            labels = new Dictionary<string, string>();
+            foreach (var pair in next) labels.TryAdd(Label(pair.Key), pair.Value);
         }
 
         Dictionary<Object, string> Snapshot()

@@ -34,6 +34,8 @@ public class GESTIONEMENU : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		inizio.musica = PlayerPrefs.GetInt ("Music", 1) == 1;
+		inizio.suoni = PlayerPrefs.GetInt ("SFX", 1) == 1;
 
 
 				// Music on means category volume 50, off means 0; fxmusic uses the same pair so

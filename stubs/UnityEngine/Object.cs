@@ -119,6 +119,7 @@ namespace UnityEngine
             if (transform is RectTransform) return;
             var rect = new RectTransform { gameObject = this };
             rect.CopyFrom(transform);
+            transform.HandOver(rect);
             components[components.IndexOf(transform)] = rect;
             transform = rect;
         }
@@ -261,6 +262,16 @@ namespace UnityEngine
             parentTransform = newParent;
             newParent?.children.Add(this);
             position = world;
+        }
+
+        /// <summary>Gives another transform (a RectTransform taking over) this one's parent and
+        /// children.</summary>
+        internal void HandOver(Transform next)
+        {
+            next.parentTransform = parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(this)] = next;
+            foreach (var child in children) child.parentTransform = next;
+            next.children.AddRange(children);
         }
 
         public Transform GetChild(int index) => children[index];

@@ -193,6 +193,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public int handle { get; internal set; }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -200,6 +201,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static Scene active;
+        static int loads;
 
         /// <summary>Raised once a scene is loaded; the host builds what the scene holds here.</summary>
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -210,7 +212,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Loaded(string sceneName)
         {
-            active = new Scene { name = sceneName };
+            active = new Scene { name = sceneName, handle = ++loads };
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
     }
