@@ -169,8 +169,9 @@ namespace Example
         // ---- what is on screen ----
 
         /// <summary>Prints what changed since the last report: the scene, objects made, gone,
-        /// shown or hidden, texts, images, buttons, bars. A new scene is named, not listed; the same
-        /// scene loaded again is named, with what differs from before in sight, object by object.</summary>
+        /// shown or hidden, texts, images, buttons, bars, animation triggers. A new scene is named,
+        /// not listed; the same scene loaded again is named, with what differs from before in sight,
+        /// object by object.</summary>
         public void Report()
         {
             var now = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
@@ -228,6 +229,7 @@ namespace Example
                         Image i => (i.enabled ? "" : "off ") + (i.sprite ? i.sprite.name : "none") + (i.fillAmount < 1f ? " " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""),
                         SpriteRenderer r => r.enabled ? "visible" : "invisible",
                         Camera cam => "size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture),
+                        Animator a when a.triggers.Count > 0 => "trigger " + a.triggers[a.triggers.Count - 1] + " (#" + a.triggers.Count + ")",
                         _ => null
                     };
                     if (value != null) state[c] = value;

@@ -509,7 +509,7 @@ public class negozio : MonoBehaviour {
         {
             imstivali2.SetActive(true);
             imstivali3.SetActive(false);
-            selstiv4.SetActive(false);
+            imstivali4.SetActive(false);
             selstiv2.SetActive(true);
             selstiv3.SetActive(false);
             selstiv4.SetActive(false);
@@ -588,6 +588,7 @@ public class negozio : MonoBehaviour {
         PlayerPrefs.SetInt("uccisionitotali", inizio.uccisionitotali);
         PlayerPrefs.SetInt("soldi", inizio.soldi);
         PlayerPrefs.SetInt("prezzoenergia", inizio.prezzoenergia);
+        PlayerPrefs.SetInt("numvolteenergia", inizio.numvolteenergia);
         PlayerPrefs.SetInt("diamanti", inizio.diamanti);
         PlayerPrefs.SetInt("potenzascarpe", inizio.potenzascarpe);
         PlayerPrefs.SetInt("potenzacentrale", inizio.potenzacentrale);
@@ -665,8 +666,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
-            // Default price. It is written to storage only, so the field keeps its previous value
-            // until the next load.
+            pstivali2 = 3000;
             PlayerPrefs.SetInt("pstivali2", 3000);
         }
 
@@ -684,6 +684,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            pstivali3 = 8000;
             PlayerPrefs.SetInt("pstivali3", 8000);
         }
 
@@ -701,6 +702,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            pstivali4 = 20000;
             PlayerPrefs.SetInt("pstivali4", 20000);
         }
 
@@ -720,6 +722,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            pghiaccio = 3000;
             PlayerPrefs.SetInt("pgrandine", 3000);
         }
 
@@ -737,6 +740,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            ppietra = 10000;
             PlayerPrefs.SetInt("ppietra", 10000);
         }
 
@@ -755,6 +759,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            psupersalto = 5000;
             PlayerPrefs.SetInt("psalto", 5000);
         }
 
@@ -772,6 +777,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
+            pscudo = 4000;
             PlayerPrefs.SetInt("pscudo", 4000);
         }
 
@@ -861,13 +867,13 @@ public class negozio : MonoBehaviour {
             PlayerPrefs.SetString("armacentrale", sfase1);
         }
 
-		if (PlayerPrefs.HasKey("btrampoli"))
+		if (PlayerPrefs.HasKey("trampoli"))
 		{
-			btrampoli = PlayerPrefs.GetInt("btrampoli") == 1;
+			btrampoli = PlayerPrefs.GetInt("trampoli") == 1;
 		}
 		else
 		{
-			PlayerPrefs.SetInt("btrampoli", btrampoli ? 1 : 0);
+			PlayerPrefs.SetInt("trampoli", btrampoli ? 1 : 0);
 		}
 
 		if (PlayerPrefs.HasKey("arabo"))
