@@ -272,6 +272,8 @@ namespace UnityEngine
             position = world;
         }
 
+        /// <summary>Gives another transform (a RectTransform taking over) this one's parent and
+        /// children.</summary>
         public Transform GetChild(int index) => children[index];
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
