@@ -75,8 +75,8 @@ namespace Example
                 Engine.Step(Frame);
                 if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().handle != before || Engine.FrameCount == 1)
                     Engine.Step(Frame);
+                hostObjects.RemoveWhere(g => !g);
                 foreach (var go in hostObjects) Object.Destroy(go);
-                hostObjects.RemoveWhere(go => !go);
             }
         }
 
@@ -161,7 +161,7 @@ namespace Example
                 case null: return "null";
                 case Object o: return o ? o.name : "null";
                 case string s: return "\"" + s + "\"";
-                case Array a: return "[" + string.Join(", ", a.Cast<object>().Select(Describe)) + "]";
+                case System.Collections.ICollection a: return "[" + string.Join(", ", a.Cast<object>().Select(Describe)) + "]";
                 case IFormattable f: return f.ToString(null, CultureInfo.InvariantCulture);
                 default: return value.ToString();
             }
@@ -229,7 +229,7 @@ namespace Example
                         Button b => b.interactable ? "enabled" : "disabled",
                         Image i => (i.enabled ? "" : "off ") + (i.sprite ? i.sprite.name : "none") + (i.fillAmount < 1f ? " " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""),
                         SpriteRenderer r => r.enabled ? "visible" : "invisible",
-                        Camera cam => "size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture),
+                        Camera cam => "size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture) + " at " + cam.transform.position,
                         Animator a when a.triggers.Count > 0 => "trigger " + a.triggers[a.triggers.Count - 1] + " (#" + a.triggers.Count + ")",
                         _ => null
                     };
