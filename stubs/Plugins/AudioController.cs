@@ -19,4 +19,6 @@ public static class AudioController
     }
 
     public static float GetCategoryVolume(string name) => volumes.TryGetValue(name, out var v) ? v : 1f;
+
+    internal static void Reset() => volumes.Clear();
 }

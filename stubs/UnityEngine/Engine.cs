@@ -59,6 +59,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Resources.Reset();
+            AudioController.Reset();
         }
 
         internal static void Register(GameObject go) => objects.Add(go);

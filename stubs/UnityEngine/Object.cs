@@ -118,11 +118,7 @@ namespace UnityEngine
         {
             if (transform is RectTransform) return;
             var rect = new RectTransform { gameObject = this };
-            Transform old = transform, parent = old.parent;
-            old.parent = null;
-            rect.CopyFrom(old);
-            rect.parent = parent;
-            foreach (Transform child in old) child.parent = rect;
+            rect.TakePlaceOf(transform);
             components[components.IndexOf(transform)] = rect;
             transform = rect;
         }
@@ -238,6 +234,15 @@ namespace UnityEngine
             localScale = other.localScale;
         }
 
+        /// <summary>Takes the other's place: its values, its parent and its children.</summary>
+        internal void TakePlaceOf(Transform other)
+        {
+            CopyFrom(other);
+            parentTransform = other.parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(other)] = this;
+            foreach (var child in other.children) { child.parentTransform = this; children.Add(child); }
+        }
+
         public Vector3 position
         {
             get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
@@ -267,6 +272,8 @@ namespace UnityEngine
             position = world;
         }
 
+        /// <summary>Gives another transform (a RectTransform taking over) this one's parent and
+        /// children.</summary>
         public Transform GetChild(int index) => children[index];
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
