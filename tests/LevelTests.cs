@@ -215,7 +215,7 @@ public class LevelTests
         host.Execute("wait 0.1");
         Assert.False(Shown("pannellovittoria"));
         inizio.morti = 20;
-        host.Execute("wait 1");
+        host.Execute("wait 0.5");
         Assert.True(gioco.vittoria);
         Assert.True(Shown("pannellovittoria") && Shown("sfondovittoria"));
         Assert.False(Shown("pannellocomandi") || Shown("generatoredx") || Shown("generatoresx"));
