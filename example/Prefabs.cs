@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// The foe prefabs that the levels load by name (EnemyManager, generatore): each placeholder gets
+    /// The foe prefabs that the levels load by name (EnemyManager): each placeholder gets
     /// the foe script its name stands for, its fields filled as children, its trigger helpers on the
     /// colliderdrago children, the "nemici" tag and the side it comes from - a name ending in "sx"
     /// comes from the left (destra false), the others from the right (destra true).
