@@ -131,6 +131,7 @@ namespace Example
                     if (!f.IsStatic && component == null || f.Name.Contains('<')) continue;
                     output.WriteLine("  " + (f.IsStatic ? "static " : "") + f.Name + " = " + Describe(f.GetValue(f.IsStatic ? null : component)));
                 }
+            if (component is Component c) output.WriteLine("  position = " + c.transform.position);
         }
 
         /// <summary>A live object by name, or the first with a component of the type so named.</summary>

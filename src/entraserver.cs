@@ -264,7 +264,7 @@ public class entraserver : NetworkedMonoBehavior
 	void vedisoldi(int soldi)
 	{
 		clientingioco = true;
-		soldiclient = soldi + 100;
+		soldiclient = soldi;
 	}
 	[BRPC]
 	void vedisoldiserver(int soldi)

@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             if (transform is RectTransform) return;
             var rect = new RectTransform { gameObject = this };
-            rect.CopyFrom(transform);
+            transform.MoveTo(rect);
             components[components.IndexOf(transform)] = rect;
             transform = rect;
         }
@@ -232,6 +232,19 @@ namespace UnityEngine
             localPosition = other.localPosition;
             localRotation = other.localRotation;
             localScale = other.localScale;
+        }
+
+        /// <summary>Puts another transform in this one's place: values, parent, place among the
+        /// siblings, children.</summary>
+        internal void MoveTo(Transform other)
+        {
+            other.CopyFrom(this);
+            other.parentTransform = parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(this)] = other;
+            foreach (var child in children) child.parentTransform = other;
+            other.children.AddRange(children);
+            children.Clear();
+            parentTransform = null;
         }
 
         public Vector3 position
