@@ -8,7 +8,8 @@ namespace Example
     /// The foe prefabs that the levels load by name (EnemyManager): each placeholder gets
     /// the foe script its name stands for, its fields filled as children, its trigger helpers on the
     /// colliderdrago children, the "nemici" tag and the side it comes from - a name ending in "sx"
-    /// comes from the left (destra false), the others from the right (destra true).
+    /// comes from the left (destra false), the others from the right (destra true). In the
+    /// two-player match the squad's units get the networked foe scripts instead.
     /// </summary>
     public static class Prefabs
     {
@@ -38,6 +39,30 @@ namespace Example
             ["iceberg"] = new[] { typeof(iceberg) },
         };
 
+        /// <summary>The same units in the two-player match (netgioco), where the squad deploys them:
+        /// the networked foe scripts, which play with their fixed values (net set).</summary>
+        public static readonly Dictionary<string, Type[]> NetFoes = new Dictionary<string, Type[]>
+        {
+            ["contadino"] = new[] { typeof(contadinonet), typeof(collidercontadinonet) },
+            ["contadino2"] = new[] { typeof(contadinonet), typeof(collidercontadinonet) },
+            ["cavalieremagro"] = new[] { typeof(cavmagronet), typeof(collidercavmagronet) },
+            ["cavlancia"] = new[] { typeof(enemynet), typeof(colliderdragonet), typeof(colliderdavicinonet) },
+            ["cavlanciaspada"] = new[] { typeof(enemynet), typeof(colliderdragonet), typeof(colliderdavicinonet) },
+            ["cavrosso"] = new[] { typeof(enemy2net), typeof(colliderdrago2net) },
+            ["soldatoinverno"] = new[] { typeof(enemy2net), typeof(colliderdrago2net) },
+            ["arabo"] = new[] { typeof(enemy3net), typeof(colliderdrago3net) },
+            ["trampoliere"] = new[] { typeof(trampolierenet), typeof(collidertrampolierenet) },
+            ["trampolierearabo"] = new[] { typeof(trampolierenet), typeof(collidertrampolierenet) },
+            ["trampoliereinverno"] = new[] { typeof(trampolierenet), typeof(collidertrampolierenet) },
+            ["trampolieresparta"] = new[] { typeof(trampolierenet), typeof(collidertrampolierenet) },
+            ["cammello"] = new[] { typeof(cammellonet), typeof(collidercammellonet) },
+            // The ram also carries colltronconet, the trigger that sets off the small blast.
+            ["tronco"] = new[] { typeof(tronconet), typeof(collidertronconet), typeof(colltronconet) },
+            ["catapulta"] = new[] { typeof(catapultanet), typeof(collidercatapultanet) },
+            ["spartano"] = new[] { typeof(spartanonet), typeof(colliderspartanet), typeof(colliderspartavicinonet) },
+            ["corvo"] = new[] { typeof(corvonet) },
+        };
+
         /// <summary>Foes that ride a prefab's root as a child of that name, e.g. the soldier on the
         /// iceberg, whose death destroys the iceberg and so himself.</summary>
         public static readonly Dictionary<string, Type> Riders = new Dictionary<string, Type>
@@ -50,7 +75,8 @@ namespace Example
         {
             bool sx = path.EndsWith("sx");
             string name = sx ? path.Substring(0, path.Length - 2) : path;
-            if (!Foes.TryGetValue(name, out var types)) return;
+            bool net = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "netgioco";
+            if (!(net ? NetFoes : Foes).TryGetValue(name, out var types)) return;
             var kit = new SceneKit(asset: true);
             kit.Add(path, SceneKit.Body).tag = "nemici";
             var foe = (MonoBehaviour)kit.With(go, types[0]).GetComponent(types[0]);
@@ -70,6 +96,7 @@ namespace Example
             }
             foreach (var script in new[] { foe, rider })
                 script?.GetType().GetField("destra")?.SetValue(script, !sx);
+            if (net) foe.GetType().GetField("net")?.SetValue(foe, true);
         }
     }
 }

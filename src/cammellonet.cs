@@ -78,7 +78,7 @@ public class cammellonet :  NetworkedMonoBehavior
 		}
 
 
-		// Checked every frame while dead, so morte1 may run again before Destroy takes effect.
+		// Checked every frame while dead; morte1 guards with uno so the death runs once.
 		if (energia <= 0 || gioco.vittoria == true) 
 		{		
 			morte1();		
@@ -170,8 +170,9 @@ public class cammellonet :  NetworkedMonoBehavior
 	{
 
 		// Should just return if this player is not the owner of the object
-		if(IsOwner) 
+		if(IsOwner && uno) 
 		{
+			uno = false;
 			RPC("muore", NetworkReceivers.Others);
 			StartCoroutine("attivamorto");
 		}

@@ -27,6 +27,7 @@ public class catapultanet : NetworkedMonoBehavior
     public bool destra;
 	private float velocita = 0.12f;
 	private bool uno = true;
+	bool morto;
 	
 	
 	
@@ -79,7 +80,7 @@ public class catapultanet : NetworkedMonoBehavior
 	
 	
 	// This runs every frame while the condition holds, and the death coroutine waits 0.02 s before
-	// destroying the object, so morte1 may fire on several frames in a row.
+	// destroying the object; morte1 guards with morto so the death runs once.
 	if (energia <= 0 || gioco.vittoria == true)
 	{
 		morte1();
@@ -159,8 +160,9 @@ public class catapultanet : NetworkedMonoBehavior
 	void morte1(){
 		// Only the owner decides the death; it tells the other peers by RPC and runs its own copy,
 		// so each peer spawns its own coins and corpse and adds its own kill and gold.
-		if(IsOwner)
+		if(IsOwner && !morto)
 		{
+		morto = true;
 		RPC("muore", BeardedManStudios.Network.NetworkReceivers.Others);
 		StartCoroutine("attivamorto");
 		}

@@ -167,8 +167,9 @@ public class cavmagronet : NetworkedMonoBehavior
 	}
 	
 	void morte1(){
-		if(IsOwner)
+		if(IsOwner && uno)
 		{
+			uno = false;
 			RPC("muore",BeardedManStudios.Network.NetworkReceivers.Others);
 		StartCoroutine("attivamorto");
 		}

@@ -165,7 +165,8 @@ corri=false;
       void morte1(){
      
      
-     if (IsOwner) {
+     if (IsOwner && uno) {
+     uno=false;
      RPC("muore",BeardedManStudios.Network.NetworkReceivers.Others);
      StartCoroutine ("attivamorto");
      }

@@ -20,6 +20,7 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 
 	private Animator anim;
 	private bool uno=true;
+	private bool morto;
 
 	public bool corri;
 	public GameObject explosion;
@@ -212,8 +213,9 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 		// Only the owner announces the death, so the message goes out once; other peers run the
 		// same corpse routine on receipt, and the owner runs it locally because Others excludes
 		// itself.
-		if(IsOwner)
+		if(IsOwner && !morto)
 		{
+			morto=true;
 			RPC("muore",BeardedManStudios.Network.NetworkReceivers.Others);
 		StartCoroutine("attivamorto");
 		}

@@ -69,6 +69,7 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
     }
     public bool destra;
     bool uno;
+    bool morto;
     // Update is called once per frame
     void Update()
     {
@@ -107,8 +108,8 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
         }
 
 
-        // This check runs every frame while health is at or below zero, or after a victory, so
-        // morte1 can be reached on many frames in a row.
+        // This check runs every frame while health is at or below zero, or after a victory; morte1
+        // guards with morto so the death runs once.
         if (energia <= 0 || gioco.vittoria == true)
         {
             morte1();
@@ -205,7 +206,8 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
 		// Only the owner sends the death RPC and runs its own death sequence. Other peers run the
 		// same sequence when muore arrives, so every peer spawns its own blood and corpse and
 		// awards money locally.
-		if(this.IsOwner) {
+		if(this.IsOwner && !morto) {
+			morto = true;
 			RPC("muore", BeardedManStudios.Network.NetworkReceivers.Others);
 			StartCoroutine("attivamorto");
 		}

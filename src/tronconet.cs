@@ -78,8 +78,8 @@ public class tronconet : NetworkedMonoBehavior {
 			corri = false;
 		}
 
-		// Runs again on every frame until the Destroy in attivamorto takes effect, so morte1 can
-		// fire more than once.
+		// Runs again on every frame until the Destroy in attivamorto takes effect; morte1 guards
+		// with uno so the death runs once.
 		if (energia <= 0 || gioco.vittoria) {
 			morte1 ();
 		}
@@ -165,7 +165,8 @@ IEnumerator attaccodue(){
 	/// die when muore arrives.
 	/// </summary>
 	void morte1 () {
-		if(IsOwner){
+		if(IsOwner && uno){
+		uno = false;
 		RPC("muore",		NetworkReceivers.Others);
 		StartCoroutine ("attivamorto");
 		}

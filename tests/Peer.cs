@@ -51,6 +51,9 @@ sealed class Peer : IDisposable
         return file;
     }
 
+    /// <summary>The second player quits (closes its terminal's input): the program saves and ends.</summary>
+    public void Quit() => process.StandardInput.Close();
+
     /// <summary>Types a command in the second player's terminal.</summary>
     public void Send(string line) => process.StandardInput.WriteLine(line);
 

@@ -88,7 +88,7 @@ namespace Example
 
         /// <summary>Links each field of the script named after an object of the hierarchy to that
         /// object (or its component of the field's type), as the editor does.</summary>
-        static void Link(MonoBehaviour script, GameObject go)
+        internal static void Link(MonoBehaviour script, GameObject go)
         {
             var field = script.GetType().GetField(go.name);
             if (field != null)

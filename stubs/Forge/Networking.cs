@@ -82,6 +82,7 @@ namespace BeardedManStudios.Network
         static readonly Dictionary<ulong, SimpleNetworkedMonoBehavior> byId = new Dictionary<ulong, SimpleNetworkedMonoBehavior>();
         static readonly Dictionary<Type, (FieldInfo field, NetSyncAttribute sync)[]> syncFields =
             new Dictionary<Type, (FieldInfo, NetSyncAttribute)[]>();
+        static readonly List<Message> held = new List<Message>();
         static ulong spawned;
         static bool hooked;
 
@@ -101,6 +102,7 @@ namespace BeardedManStudios.Network
             Hook();
             PrimarySocket?.Close();
             spawned = 0;
+            held.Clear();
             return PrimarySocket = Sockets[port] = open();
         }
 
@@ -117,6 +119,7 @@ namespace BeardedManStudios.Network
             {
                 MainThreadManager.RunQueued();
                 Number();
+                Release();
                 PrimarySocket?.Pump();
                 Sync();
             };
@@ -195,7 +198,8 @@ namespace BeardedManStudios.Network
             if (byId.TryGetValue(id, out var b) && b) Object.Destroy(b.gameObject);
         }
 
-        /// <summary>Applies a message from the other peer.</summary>
+        /// <summary>Applies a message from the other peer; one for a behaviour that has not woken yet
+        /// (its object not yet shown) waits until it has.</summary>
         internal static void Apply(Message m)
         {
             if (m.kind == 'I')
@@ -205,6 +209,11 @@ namespace BeardedManStudios.Network
                 return;
             }
             if (!byId.TryGetValue(m.id, out var b) || !b) return;
+            if (!b.awoken)
+            {
+                held.Add(m);
+                return;
+            }
             if (m.kind == 'R') Call(b, m.name, m.args);
             else if (m.kind == 'D') Object.Destroy(b.gameObject);
             else if (m.kind == 'S' && !b.IsOwner)
@@ -215,6 +224,14 @@ namespace BeardedManStudios.Network
                     (b.synced ??= new Dictionary<FieldInfo, object>())[field] = m.args[0];
                     if (changed) Changed(b, sync, false);
                 }
+        }
+
+        /// <summary>Applies, in order, the held messages whose behaviours have woken since.</summary>
+        static void Release()
+        {
+            var waiting = held.ToArray();
+            held.Clear();
+            foreach (var m in waiting) Apply(m);
         }
 
         /// <summary>A player joined: the owner's [NetSync] values all go again.</summary>
