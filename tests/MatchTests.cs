@@ -48,7 +48,7 @@ public class MatchTests
         Assert.Equal(1800, inizio.potenzacentrale);
         ClientStarts(peer);
         // The client gets its panel, the bar size from the owner, and the giant's weapon and boots.
-        peer.Sees("interfacciaserver/barraenergia (Slider): 0 of 1 -> 100 of 100");
+        peer.Sees("interfacciaserver/barraenergia (Slider): 1 of 1 -> 100 of 100");
         peer.Sees("player/gigante/scarpafortissimasx: shown");
         peer.Send("show netgioco");
         peer.Sees("itipocentrale = 10");

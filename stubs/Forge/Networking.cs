@@ -198,8 +198,8 @@ namespace BeardedManStudios.Network
             if (byId.TryGetValue(id, out var b) && b) Object.Destroy(b.gameObject);
         }
 
-        /// <summary>Applies a message from the other peer; one for a behaviour that has not woken yet
-        /// (its object not yet shown) waits until it has.</summary>
+        /// <summary>Applies a message from the other peer; one for a behaviour that has not started
+        /// yet (its object not yet shown) waits until it has.</summary>
         internal static void Apply(Message m)
         {
             if (m.kind == 'I')
@@ -209,7 +209,7 @@ namespace BeardedManStudios.Network
                 return;
             }
             if (!byId.TryGetValue(m.id, out var b) || !b) return;
-            if (!b.awoken)
+            if (!b.started)
             {
                 held.Add(m);
                 return;
@@ -226,7 +226,7 @@ namespace BeardedManStudios.Network
                 }
         }
 
-        /// <summary>Applies, in order, the held messages whose behaviours have woken since.</summary>
+        /// <summary>Applies, in order, the held messages whose behaviours have started since.</summary>
         static void Release()
         {
             var waiting = held.ToArray();
@@ -242,7 +242,7 @@ namespace BeardedManStudios.Network
         }
 
         /// <summary>The owner sends its changed [NetSync] values; on the other peer a value changed
-        /// there goes back to the owner's.</summary>
+        /// there goes back to the owner's (the owner's value did not change: no call).</summary>
         static void Sync()
         {
             foreach (var b in byId.Values.ToArray())
@@ -259,10 +259,7 @@ namespace BeardedManStudios.Network
                         if (known) Changed(b, sync, true);
                     }
                     else if (known)
-                    {
                         field.SetValue(b, then);
-                        Changed(b, sync, false);
-                    }
                 }
         }
 
