@@ -82,6 +82,7 @@ namespace BeardedManStudios.Network
         static readonly Dictionary<ulong, SimpleNetworkedMonoBehavior> byId = new Dictionary<ulong, SimpleNetworkedMonoBehavior>();
         static readonly Dictionary<Type, (FieldInfo field, NetSyncAttribute sync)[]> syncFields =
             new Dictionary<Type, (FieldInfo, NetSyncAttribute)[]>();
+        static readonly List<Message> held = new List<Message>();
         static ulong spawned;
         static bool hooked;
 
@@ -101,6 +102,7 @@ namespace BeardedManStudios.Network
             Hook();
             PrimarySocket?.Close();
             spawned = 0;
+            held.Clear();
             return PrimarySocket = Sockets[port] = open();
         }
 
@@ -117,6 +119,7 @@ namespace BeardedManStudios.Network
             {
                 MainThreadManager.RunQueued();
                 Number();
+                Release();
                 PrimarySocket?.Pump();
                 Sync();
             };
@@ -195,7 +198,8 @@ namespace BeardedManStudios.Network
             if (byId.TryGetValue(id, out var b) && b) Object.Destroy(b.gameObject);
         }
 
-        /// <summary>Applies a message from the other peer.</summary>
+        /// <summary>Applies a message from the other peer; one for a behaviour that has not started
+        /// yet (its object not yet shown) waits until it has.</summary>
         internal static void Apply(Message m)
         {
             if (m.kind == 'I')
@@ -205,6 +209,11 @@ namespace BeardedManStudios.Network
                 return;
             }
             if (!byId.TryGetValue(m.id, out var b) || !b) return;
+            if (!b.started)
+            {
+                held.Add(m);
+                return;
+            }
             if (m.kind == 'R') Call(b, m.name, m.args);
             else if (m.kind == 'D') Object.Destroy(b.gameObject);
             else if (m.kind == 'S' && !b.IsOwner)
@@ -217,6 +226,14 @@ namespace BeardedManStudios.Network
                 }
         }
 
+        /// <summary>Applies, in order, the held messages whose behaviours have started since.</summary>
+        static void Release()
+        {
+            var waiting = held.ToArray();
+            held.Clear();
+            foreach (var m in waiting) Apply(m);
+        }
+
         /// <summary>A player joined: the owner's [NetSync] values all go again.</summary>
         internal static void Resync()
         {
@@ -225,7 +242,7 @@ namespace BeardedManStudios.Network
         }
 
         /// <summary>The owner sends its changed [NetSync] values; on the other peer a value changed
-        /// there goes back to the owner's.</summary>
+        /// there goes back to the owner's (the owner's value did not change: no call).</summary>
         static void Sync()
         {
             foreach (var b in byId.Values.ToArray())
@@ -242,10 +259,7 @@ namespace BeardedManStudios.Network
                         if (known) Changed(b, sync, true);
                     }
                     else if (known)
-                    {
                         field.SetValue(b, then);
-                        Changed(b, sync, false);
-                    }
                 }
         }
 
