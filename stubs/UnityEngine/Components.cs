@@ -17,7 +17,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetInteger(string name, int value) => ints[name] = value;
         public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
     }
@@ -53,11 +52,10 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public float gravityScale { get; set; } = 1f;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
 
         /// <summary>A force acts over one physics step (0.02 s); an impulse at once.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force / mass * (mode == ForceMode2D.Force ? 0.02f : 1f);
+            velocity += force * (mode == ForceMode2D.Force ? 0.02f : 1f);
     }
 
     public class Collider2D : Behaviour

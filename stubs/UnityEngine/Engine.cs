@@ -14,13 +14,11 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal object current;
         internal float resumeAt;
         internal bool done;
         internal int startedFrame;
 
-        internal void Stop() => done = true;
     }
 
     public class WaitForSeconds
@@ -167,15 +165,15 @@ namespace UnityEngine
             {
                 Debug.LogException(e.InnerException ?? e);
             }
-            if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine, null);
+            if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine);
             return true;
         }
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName, startedFrame = FrameCount };
+            var co = new Coroutine { owner = owner, routine = routine, startedFrame = FrameCount };
             coroutines.Add(co);
             Advance(co);
             return co;
@@ -218,10 +216,10 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var co in coroutines)
-                if (co.owner == owner && (methodName == null || co.methodName == methodName))
+                if (co.owner == owner)
                     co.done = true;
         }
 

@@ -92,8 +92,6 @@ namespace UnityEngine
 
         internal bool InScene => !transform.root.gameObject.isAsset;
 
-        public bool CompareTag(string t) => tag == t;
-
         public void SetActive(bool value)
         {
             if (active == value) return;
@@ -129,16 +127,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 
-        public T GetComponentInChildren<T>()
-        {
-            foreach (var go in Engine.Hierarchy(this))
-            {
-                var c = go.GetComponent(typeof(T));
-                if (c != null && go.activeInHierarchy) return (T)(object)c;
-            }
-            return default;
-        }
-
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -172,11 +160,9 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        public bool CompareTag(string t) => gameObject.tag == t;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) =>
@@ -186,14 +172,13 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
@@ -206,14 +191,10 @@ namespace UnityEngine
                 return null;
             }
             var args = method.GetParameters().Length == 0 ? null : new[] { value };
-            return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, args), methodName);
+            return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, args));
         }
 
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
-
-        public void StopCoroutine(Coroutine routine) => routine?.Stop();
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -278,15 +259,12 @@ namespace UnityEngine
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
 
-        public void Translate(Vector3 translation) => position += translation;
-
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; }
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -17,21 +17,15 @@ namespace UnityEngine.Advertisements
         static ShowResult result = ShowResult.Failed;
 
         public static bool isSupported => true;
-        public static bool isInitialized { get; private set; }
-
-        public static void Initialize(string gameId) => Initialize(gameId, false);
 
         public static void Initialize(string gameId, bool testMode)
         {
-            isInitialized = true;
             Debug.Log("Ads: initialised for game " + gameId + " (no ad network here)");
         }
 
         public static bool isReady() => isReady(null);
 
         public static bool isReady(string placementId) => true;
-
-        public static void Show() => Show(null, null);
 
         public static void Show(string placementId) => Show(placementId, null);
 

@@ -29,7 +29,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, M, F, Space, Return }
+    public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, M, F }
 
     public static class Input
     {
