@@ -19,16 +19,7 @@ namespace Example
 
             // The controls and bars (shown by the camera once its opening zoom is over) and the
             // panels, made before the giant, which hides the panels as it wakes.
-            var gui = kit.Add("cameragui");
-            var controls = kit.Child(gui, "pannellocomandi");
-            foreach (var name in new[] { "bdestra", "bsinistra", "bdestramano", "bsinistramano", "tastocentrale" })
-                kit.Child(controls, name, typeof(Image), typeof(Button));
-            kit.Child(controls, "energiacentrale", typeof(Slider)).GetComponent<Slider>().value = 1;
-            kit.Child(gui, "tastopausa", typeof(Image), typeof(Button));
-            kit.Child(gui, "barraenergia", typeof(Slider));
-            foreach (var name in new[] { "textmorti", "totmorti", "soldi" })
-                kit.Child(gui, name, typeof(Text));
-            kit.Child(gui, "newrecord", typeof(Image));
+            var gui = Controls(kit, "cameragui");
             var win = kit.Add("pannellovittoria", typeof(Image));
             kit.Child(win, "tsoldilivello", typeof(Text));
             kit.Child(win, "tsoldifinelivello", typeof(Text));
@@ -88,6 +79,23 @@ namespace Example
 
         /// <summary>Links each field of the script named after an object of the hierarchy to that
         /// object (or its component of the field's type), as the editor does.</summary>
+        /// <summary>The giant's controls and bars: stomp, punch and weapon buttons, the special
+        /// weapon's bar (full), pause, health bar, kill and coin texts, new-record badge.</summary>
+        internal static GameObject Controls(SceneKit kit, string name)
+        {
+            var gui = kit.Add(name);
+            var controls = kit.Child(gui, "pannellocomandi");
+            foreach (var child in new[] { "bdestra", "bsinistra", "bdestramano", "bsinistramano", "tastocentrale" })
+                kit.Child(controls, child, typeof(Image), typeof(Button));
+            kit.Child(controls, "energiacentrale", typeof(Slider)).GetComponent<Slider>().value = 1;
+            kit.Child(gui, "tastopausa", typeof(Image), typeof(Button));
+            kit.Child(gui, "barraenergia", typeof(Slider));
+            foreach (var child in new[] { "textmorti", "totmorti", "soldi" })
+                kit.Child(gui, child, typeof(Text));
+            kit.Child(gui, "newrecord", typeof(Image));
+            return gui;
+        }
+
         internal static void Link(MonoBehaviour script, GameObject go)
         {
             var field = script.GetType().GetField(go.name);

@@ -69,16 +69,7 @@ namespace Example
             giant.SetActive(false);
 
             // The server's controls and bars (the camera's GUI).
-            var gui = camera.cameragui = kit.Add("interfacciaserver");
-            var controls = kit.Child(gui, "pannellocomandi");
-            foreach (var name in new[] { "bdestra", "bsinistra", "bdestramano", "bsinistramano", "tastocentrale" })
-                kit.Child(controls, name, typeof(Image), typeof(Button));
-            kit.Child(controls, "energiacentrale", typeof(Slider)).GetComponent<Slider>().value = 1;
-            kit.Child(gui, "tastopausa", typeof(Image), typeof(Button));
-            kit.Child(gui, "barraenergia", typeof(Slider));
-            foreach (var name in new[] { "textmorti", "totmorti", "soldi" })
-                kit.Child(gui, name, typeof(Text));
-            kit.Child(gui, "newrecord", typeof(Image));
+            var gui = camera.cameragui = Levels.Controls(kit, "interfacciaserver");
 
             // The client's panel: the squad with a button per slot and lane (right lane first, each
             // refilling after use) and the two lane points.
