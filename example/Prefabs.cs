@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Example
@@ -31,7 +32,8 @@ namespace Example
             ["trampoliereinverno"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
             ["trampolieresparta"] = new[] { typeof(trampoliere), typeof(collidertrampoliere) },
             ["cammello"] = new[] { typeof(cammello1), typeof(collidercammello) },
-            ["tronco"] = new[] { typeof(tronco), typeof(collidertronco) },
+            // The ram also carries colltronco, the trigger that sets off the small blast.
+            ["tronco"] = new[] { typeof(tronco), typeof(collidertronco), typeof(colltronco) },
             ["catapulta"] = new[] { typeof(catapulta), typeof(collidercatapulta) },
             ["spartano"] = new[] { typeof(spartano), typeof(collidersparta), typeof(colliderspartavicino) },
             ["corvo"] = new[] { typeof(corvo) },
@@ -70,6 +72,15 @@ namespace Example
             ["iceberg"] = typeof(soldatoiceberg),
         };
 
+        /// <summary>Prefabs that a foe's fields point to and that run a script of their own, by field
+        /// name (or prefab.field): the shot a foe throws and the catapult's wreck. Each is a
+        /// placeholder of its own, out of the scene, so that a foe's clone does not carry it.</summary>
+        public static readonly Dictionary<string, Type> Parts = new Dictionary<string, Type>
+        {
+            ["rocket"] = typeof(Rocket),
+            ["catapulta.cavalieremorto"] = typeof(catapultarotta),
+        };
+
         /// <summary>Gives a new placeholder what its prefab holds (Resources.placeholderMade).</summary>
         public static void Make(string path, GameObject go)
         {
@@ -86,15 +97,25 @@ namespace Example
                 rider = (MonoBehaviour)kit.Child(go, riderType.Name, SceneKit.Body).AddComponent(riderType);
                 rider.GetType().GetField("iceberg")?.SetValue(rider, go);
             }
+            var scripts = new List<MonoBehaviour> { foe, rider };
+            foreach (var script in scripts.Where(s => s != null))
+                foreach (var field in script.GetType().GetFields())
+                    if (Parts.TryGetValue(field.Name, out var part) || Parts.TryGetValue(name + "." + field.Name, out part))
+                    {
+                        var asset = kit.With((GameObject)Resources.Load(path + "." + field.Name), SceneKit.Body.Append(part).ToArray());
+                        asset.name = field.Name;
+                        field.SetValue(script, field.FieldType == typeof(GameObject) ? asset : (object)asset.GetComponent(field.FieldType));
+                    }
             kit.Finish();
             for (int i = 1; i < types.Length; i++)
             {
                 string slot = i == 1 ? "colliderdrago" : "colliderdrago" + i;
                 var child = go.transform.Find(slot)?.gameObject ?? kit.Child(go, slot);
-                kit.Fill((MonoBehaviour)kit.With(child, types[i], typeof(BoxCollider2D)).GetComponent(types[i]));
+                scripts.Add((MonoBehaviour)kit.With(child, types[i], typeof(BoxCollider2D)).GetComponent(types[i]));
+                kit.Fill(scripts[scripts.Count - 1]);
                 child.GetComponent<BoxCollider2D>().isTrigger = true;
             }
-            foreach (var script in new[] { foe, rider })
+            foreach (var script in scripts)
                 script?.GetType().GetField("destra")?.SetValue(script, !sx);
             if (net) foe.GetType().GetField("net")?.SetValue(foe, true);
         }

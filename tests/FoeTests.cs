@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 public class FoeTests
 {
     /// <summary>A foe as a level spawns it: its prefab's placeholder cloned at x.</summary>
-    static GameObject Spawn(string prefab, float x) =>
+    internal static GameObject Spawn(string prefab, float x) =>
         (GameObject)Object.Instantiate(Resources.Load(prefab), new Vector3(x, 0, 0), Quaternion.identity);
 
     /// <summary>What the physics does: a contact from a collider so named and tagged.</summary>

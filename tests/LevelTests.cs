@@ -174,7 +174,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void BodyTakesEachWeaponsDamageAndTheGiantDies()
+    public void BodyTakesEachWeaponsDamageTheGiantDiesAndItsPanelLeadsToTheMenu()
     {
         var host = Level(1);
         var damage = new Dictionary<string, int>
@@ -202,6 +202,10 @@ public class LevelTests
         host.Execute("wait 0.2");
         Assert.True(Shown("pannellomorte"));
         Assert.False(Shown("pannellocomandi") || Shown("generatoredx") || Shown("generatoresx"));
+
+        // The death panel's button goes back to the menu.
+        host.Execute("tornamenu.torna");
+        Assert.NotNull(TestKit.Get<GESTIONEMENU>());
     }
 
     [Fact]

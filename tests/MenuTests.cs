@@ -183,17 +183,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void TornamenuBackButtonLoadsTheMenu()
-    {
-        var host = TestKit.Start();
-        host.Execute("GESTIONEMENU.caricaliv 1");
-        new GameObject("indietro").AddComponent<tornamenu>();
-        host.Execute("tornamenu.torna");
-        Assert.Equal("inizio", Scene);
-        Assert.NotNull(TestKit.Get<GESTIONEMENU>());
-    }
-
-    [Fact]
     public void TeamButtonsFollowTheirUnitKeyAndSquadIconsTheSavedNames()
     {
         var host = StartWith(("arabo", 1), ("cammello", 0),

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 
 public class PropTests
 {
-    /// <summary>A prop as a scene holds it, its empty fields filled.</summary>
+    /// <summary>A prop that no scene holds, built on its own, its empty fields filled.</summary>
     static T Prop<T>(float x = 0f, params System.Type[] more) where T : MonoBehaviour
     {
         var kit = new SceneKit();
@@ -26,43 +26,48 @@ public class PropTests
     static Vector3[] Clones(string name) =>
         Engine.SceneObjects().Where(g => g.name == name + "(Clone)").Select(g => g.transform.position).ToArray();
 
+    /// <summary>Starts at the menu and loads the level as its button does.</summary>
+    static Host Level(int level)
+    {
+        var host = TestKit.Start();
+        host.Execute("GESTIONEMENU.caricaliv " + level);
+        return host;
+    }
+
     [Fact]
     public void TowerGroundAndGlacierShakeAndBlast()
     {
-        var host = TestKit.Start("vuoto");
+        Level(2);
+        Assert.Null(TestKit.Get<torre>());
+        var host = Level(3);
         Random.InitState(5);
-        inizio.livelloscelto = 2;
-        var early = Prop<torre>();
-        inizio.livelloscelto = 3;
-        var tower = Prop<torre>(10f);
-        host.Run(0.1f);
-        Assert.False(early);
+        var tower = TestKit.Get<torre>();
         Touch(tower, "mano");
         Assert.Contains("trema", tower.GetComponent<Animator>().triggers);
         Assert.Empty(Clones("explosion"));
         for (int i = 0; i < 30; i++) Touch(tower, "terra", "colterra");
         Assert.InRange(Clones("explosion").Length, 1, 29);
-        Assert.All(Clones("explosion"), p => Assert.Equal(new Vector3(10, 10, 0), p));
+        Assert.All(Clones("explosion"), p => Assert.Equal(tower.transform.position + new Vector3(0, 10, 0), p));
 
-        var ground = Prop<trematerra>();
-        ground.puntoesplosione.transform.position = new Vector3(4, -2, 0);
-        ground.puntoesplosione2.transform.position = new Vector3(-4, -2, 0);
-        host.Run(0.1f);
+        var ground = TestKit.Get<trematerra>();
+        var right = ground.puntoesplosione.transform.position;
+        var left = ground.puntoesplosione2.transform.position;
+        Assert.True(right.x > left.x);
         Touch(ground, "gambadx");
         Touch(ground, "gambasx");
         Touch(ground, "COLSUPERSALTO");
         Touch(ground, "pietra");
-        Assert.Equal(new[] { new Vector3(4, -2, 0), new Vector3(-4, -2, 0) }, Clones("explosionpiccola"));
-        Assert.Equal(new Vector3(4, -2, 0), Clones("explosiongrande").Single());
+        Assert.Equal(new[] { right, left }, Clones("explosionpiccola"));
+        Assert.Equal(right, Clones("explosiongrande").Single());
         Assert.Equal(3, ground.GetComponent<Animator>().triggers.Count(t => t == "trema"));
         Assert.Contains("Sound: play boomboom", TestKit.Log);
 
-        var glacier = Prop<ghiacciaio>();
-        glacier.punto.transform.position = new Vector3(2, 5, 0);
+        Level(12);
+        var glacier = TestKit.Get<ghiacciaio>();
         Touch(glacier, "gambadx");
         int before = Clones("explosion").Length;
         for (int i = 0; i < 30; i++) Touch(glacier, "terra", "colterra");
-        var debris = Clones("explosion").Where(p => p == new Vector3(2, 5, 0)).ToArray();
+        var debris = Clones("explosion").Where(p => p == glacier.punto.transform.position).ToArray();
         Assert.InRange(debris.Length, 1, 29);
         Assert.Equal(before + debris.Length, Clones("explosion").Length);
     }
@@ -86,10 +91,14 @@ public class PropTests
         host.Run(0.4f);
         Assert.False(ball);
 
-        var rocket = Prop<Rocket>();
-        var wallRocket = Prop<Rocket>();
-        var lost = Prop<Rocket>();
+        // The catapult's shots, as its animation event throws them.
+        var catapult = FoeTests.Spawn("catapulta", 0);
         host.Run(Host.Frame);
+        for (int i = 0; i < 3; i++) catapult.SendMessage("sparaforte");
+        host.Run(Host.Frame);
+        var shots = Object.FindObjectsOfType<Rocket>();
+        Assert.Equal(3, shots.Length);
+        var (rocket, wallRocket, lost) = (shots[0], shots[1], shots[2]);
         Touch(rocket, "gigante", "Player");
         Touch(wallRocket, "muro", "Wall");
         host.Run(Host.Frame);
@@ -107,7 +116,12 @@ public class PropTests
     public void WreckLogEyeAndLookoutDoTheirOneThing()
     {
         var host = TestKit.Start("vuoto");
-        var wreck = Prop<catapultarotta>();
+        var catapult = FoeTests.Spawn("catapulta", 0);
+        host.Run(Host.Frame);
+        Touch(catapult.transform, "confine");
+        host.Run(0.05f);
+        var wreck = Object.FindObjectOfType<catapultarotta>();
+        Assert.Equal("cavalieremorto(Clone)", wreck.name);
         host.Run(3.9f);
         Assert.False(wreck.GetComponent<Rigidbody2D>().isKinematic);
         host.Run(0.2f);
@@ -115,9 +129,8 @@ public class PropTests
         host.Run(18f);
         Assert.False(wreck);
 
-        var log = Prop<colltronco>(10f);
-        log.destra = true;
-        var logsx = Prop<colltronco>(-10f);
+        var log = FoeTests.Spawn("tronco", 10f).transform.Find("colliderdrago2").GetComponent<colltronco>();
+        var logsx = FoeTests.Spawn("troncosx", -10f).transform.Find("colliderdrago2").GetComponent<colltronco>();
         Touch(log, "gambadx");
         Touch(logsx, "gambadx");
         Assert.Equal(new[] { new Vector3(5.5f, 0, 0), new Vector3(-5.5f, 0, 0) }, Clones("explosionpiccola"));

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 namespace Example
 {
     /// <summary>The level scenes: the giant (body, feet, hands, look-out sensors), the sky and
-    /// backdrop, the camera, the controls and panels, and the foe spawner; the boss levels add the
-    /// boss with its arms.</summary>
+    /// backdrop, the ground, tower and glacier, the camera, the controls and panels, and the foe
+    /// spawner; the boss levels add the boss with its arms.</summary>
     static class Levels
     {
         [Builds("gioco", "liv1", "deserto", "ghiaccio", "sparta", "liv5", "liv10", "liv15", "liv20")]
@@ -23,7 +23,9 @@ namespace Example
             var win = kit.Add("pannellovittoria", typeof(Image));
             kit.Child(win, "tsoldilivello", typeof(Text));
             kit.Child(win, "tsoldifinelivello", typeof(Text));
-            var panels = new[] { gui, win, kit.Add("sfondovittoria", typeof(Image)), kit.Add("pannellomorte", typeof(Image)), kit.Add("pausegame", typeof(Image)) };
+            var death = kit.Add("pannellomorte", typeof(Image));
+            kit.Child(death, "tornamenu", typeof(Image), typeof(Button), typeof(tornamenu));
+            var panels = new[] { gui, win, kit.Add("sfondovittoria", typeof(Image)), death, kit.Add("pausegame", typeof(Image)) };
             panels[4].SetActive(false);
 
             var giant = kit.Add("gigante", typeof(gioco), typeof(Animator));
@@ -52,6 +54,19 @@ namespace Example
             kit.Add("sfondodettaglio", typeof(sfondodettaglio), typeof(SpriteRenderer))
                 .GetComponent<SpriteRenderer>().sprite = new Sprite { name = "sfondo " + scene };
 
+            // The ground, which shakes under a stomp and blasts under the foot that landed; the tower
+            // (its own Awake removes it before level 3) and, on the ice, the glacier.
+            var ground = kit.Add("terra", typeof(trematerra), typeof(Animator), typeof(BoxCollider2D));
+            ground.transform.position = new Vector3(0, -12, 0);
+            var shake = ground.GetComponent<trematerra>();
+            shake.puntoesplosione = kit.Child(ground, "puntoesplosione");
+            shake.puntoesplosione.transform.localPosition = new Vector3(4, 2, 0);
+            shake.puntoesplosione2 = kit.Child(ground, "puntoesplosione2");
+            shake.puntoesplosione2.transform.localPosition = new Vector3(-4, 2, 0);
+            kit.Add("torre", typeof(torre), typeof(Animator), typeof(BoxCollider2D)).transform.position = new Vector3(16, -6, 0);
+            if (scene == "ghiaccio")
+                kit.Add("ghiacciaio", typeof(ghiacciaio), typeof(Animator), typeof(BoxCollider2D)).transform.position = new Vector3(-16, -6, 0);
+
             // The foe spawner with its two spawn points, and the older spawners that the giant
             // switches off at the end (their script is off in these scenes).
             var spawner = kit.Add("EnemyManager", typeof(EnemyManager)).GetComponent<EnemyManager>();
@@ -77,8 +92,6 @@ namespace Example
             kit.Finish();
         }
 
-        /// <summary>Links each field of the script named after an object of the hierarchy to that
-        /// object (or its component of the field's type), as the editor does.</summary>
         /// <summary>The giant's controls and bars: stomp, punch and weapon buttons, the special
         /// weapon's bar (full), pause, health bar, kill and coin texts, new-record badge.</summary>
         internal static GameObject Controls(SceneKit kit, string name)
@@ -96,6 +109,8 @@ namespace Example
             return gui;
         }
 
+        /// <summary>Links each field of the script named after an object of the hierarchy to that
+        /// object (or its component of the field's type), as the editor does.</summary>
         internal static void Link(MonoBehaviour script, GameObject go)
         {
             var field = script.GetType().GetField(go.name);
