@@ -111,8 +111,9 @@ namespace Example
             {
                 string slot = i == 1 ? "colliderdrago" : "colliderdrago" + i;
                 var child = go.transform.Find(slot)?.gameObject ?? kit.Child(go, slot);
-                scripts.Add((MonoBehaviour)kit.With(child, types[i], typeof(BoxCollider2D)).GetComponent(types[i]));
-                kit.Fill(scripts[scripts.Count - 1]);
+                var helper = (MonoBehaviour)kit.With(child, types[i], typeof(BoxCollider2D)).GetComponent(types[i]);
+                kit.Fill(helper);
+                scripts.Add(helper);
                 child.GetComponent<BoxCollider2D>().isTrigger = true;
             }
             foreach (var script in scripts)

@@ -22,7 +22,7 @@ public class LevelTests
 
     /// <summary>Starts at the menu, sets what the test needs, then loads the level as the level
     /// button does.</summary>
-    static Host Level(int level, Action setup = null)
+    internal static Host Level(int level, Action setup = null)
     {
         var host = TestKit.Start();
         setup?.Invoke();

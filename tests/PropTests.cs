@@ -26,20 +26,12 @@ public class PropTests
     static Vector3[] Clones(string name) =>
         Engine.SceneObjects().Where(g => g.name == name + "(Clone)").Select(g => g.transform.position).ToArray();
 
-    /// <summary>Starts at the menu and loads the level as its button does.</summary>
-    static Host Level(int level)
-    {
-        var host = TestKit.Start();
-        host.Execute("GESTIONEMENU.caricaliv " + level);
-        return host;
-    }
-
     [Fact]
     public void TowerGroundAndGlacierShakeAndBlast()
     {
-        Level(2);
+        LevelTests.Level(2);
         Assert.Null(TestKit.Get<torre>());
-        var host = Level(3);
+        var host = LevelTests.Level(3);
         Random.InitState(5);
         var tower = TestKit.Get<torre>();
         Touch(tower, "mano");
@@ -62,7 +54,7 @@ public class PropTests
         Assert.Equal(3, ground.GetComponent<Animator>().triggers.Count(t => t == "trema"));
         Assert.Contains("Sound: play boomboom", TestKit.Log);
 
-        Level(12);
+        LevelTests.Level(12);
         var glacier = TestKit.Get<ghiacciaio>();
         Touch(glacier, "gambadx");
         int before = Clones("explosion").Length;
