@@ -413,10 +413,10 @@ public class cammellonet :  NetworkedMonoBehavior
 		} 
 		// Instantiate of a GameObject cast with as Rigidbody2D gives null; the spawned object
 		// stays in the scene.
-		Rigidbody2D soldimorte = Instantiate (gsoldimorte, new Vector2 ( transform.position.x, transform.position.y),Quaternion.Euler (new Vector3 (0,0,0))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate ((Object)gsoldimorte, new Vector2 ( transform.position.x, transform.position.y),Quaternion.Euler (new Vector3 (0,0,0))) as Rigidbody2D;
 		
 		AudioController.Play("spiaccicato");
-		Rigidbody2D bulletInstance = Instantiate (cavalieremorto,new Vector2 (transform.position.x, transform.position.y-1),Quaternion.Euler (new Vector3 (0,0,0))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate ((Object)cavalieremorto,new Vector2 (transform.position.x, transform.position.y-1),Quaternion.Euler (new Vector3 (0,0,0))) as Rigidbody2D;
 		// Each peer that runs this adds to its own kill count and money.
 		inizio.morti++;
 		inizio.soldi = inizio.soldi + soldiuccisione;

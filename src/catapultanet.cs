@@ -485,10 +485,10 @@ public class catapultanet : NetworkedMonoBehavior
 		
 		// The as-cast of a GameObject to Rigidbody2D yields null; the spawn still happens and only
 		// the return value is lost.
-		Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		// The splat sound plays twice at the same moment, layering on itself.
 		AudioController.Play("spiaccicato");
-		Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1f), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1f), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		// Kill and gold counters are static and shared, so every unit's death adds to the same
 		// totals.
 		inizio.morti = inizio.morti + 1;

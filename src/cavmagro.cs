@@ -411,8 +411,8 @@ public class cavmagro : MonoBehaviour
         // soldier.
         yield return new WaitForSeconds(0.02f);
         AudioController.Play("spiaccicato");
-        Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
-        Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
         // After the spawn sangue holds the new clone.
         if(sangue){
         sangue = Instantiate(sangue, new Vector2(transform.position.x, transform.position.y-1), Quaternion.Euler(new Vector3(0,0,0))) as GameObject;

@@ -471,8 +471,8 @@ public class cavmagronet : NetworkedMonoBehavior
 		
 		AudioController.Play("spiaccicato");
 		
-		Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
-		Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1f), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1f), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		
 		
 		// The field is overwritten with the spawned copy; this is harmless only because the object

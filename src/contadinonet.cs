@@ -499,9 +499,9 @@ if (col.tag== "colterra"){
    sangue= Instantiate(sangue, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
     }
 
-     Rigidbody2D soldimorte =Instantiate(gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+     Rigidbody2D soldimorte =Instantiate((Object)gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
      AudioController.Play("spiaccicato");
-        Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
         // These counters change on every peer that runs this coroutine.
         inizio.morti++;
         inizio.soldi+=soldiuccisione;

@@ -88,7 +88,7 @@ if (!morto) {
          if (sangue) {
    sangue= Instantiate(sangue, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
     }
-       Rigidbody2D soldimorte =Instantiate(gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+       Rigidbody2D soldimorte =Instantiate((Object)gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
        anim.SetTrigger("morto");
         gameObject.GetComponent<Rigidbody2D>().gravityScale=6;
         AudioController.Play("Knock");
@@ -102,7 +102,7 @@ if (!morto) {
    sangue= Instantiate(sangue, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
     }
    
-       Rigidbody2D soldimorte =Instantiate(gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+       Rigidbody2D soldimorte =Instantiate((Object)gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
        anim.SetTrigger("morto");
        gameObject.GetComponent<Rigidbody2D>().gravityScale=6;
         AudioController.Play("Knock");
@@ -116,7 +116,7 @@ if (!morto) {
         if (sangue) {
    sangue= Instantiate(sangue, new Vector2(transform.position.x , transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
     }
-        Rigidbody2D soldimorte =Instantiate(gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D soldimorte =Instantiate((Object)gsoldimorte, new Vector2(transform.position.x , transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
        gameObject.GetComponent<Rigidbody2D>().gravityScale=6;
         AudioController.Play("Knock");
 

@@ -334,9 +334,9 @@ void Update () {
 		yield return new WaitForSeconds(0.02f);
     // Instantiate is called with a GameObject, so the "as Rigidbody2D" cast gives null; the
     // spawned objects still exist, but these locals never point to them.
-    Rigidbody2D soldimorte = Instantiate (gsoldimorte ,new Vector2(transform.position.x,transform.position.y),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
+    Rigidbody2D soldimorte = Instantiate ((UnityEngine.Object)gsoldimorte ,new Vector2(transform.position.x,transform.position.y),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
     AudioController.Play("spiaccicato");
-    Rigidbody2D bulletInstance = Instantiate (cavalieremorto ,new Vector2(transform.position.x,transform.position.y-1),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
+    Rigidbody2D bulletInstance = Instantiate ((UnityEngine.Object)cavalieremorto ,new Vector2(transform.position.x,transform.position.y-1),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
     if (sangue) {
 			// sangue is overwritten with the spawned copy; the object is destroyed right after, so
 			// the next spawn never uses that copy.

@@ -455,10 +455,10 @@ public class enemy3 : MonoBehaviour {
 	IEnumerator attivamorto () {
 		yield return new WaitForSeconds (0.02f);
         var soldimorte =
-                       Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0)))as Rigidbody2D;
+                       Instantiate((Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0)))as Rigidbody2D;
         AudioController.Play("spiaccicato");
         var bulletInstance =
-                       Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+                       Instantiate((Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y-1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
 						 // Blood is optional. When no prefab is assigned, only the death sprites
 						 // spawn.
 						 if (sangue){

@@ -334,9 +334,9 @@ void Update () {
 		yield return new WaitForSeconds(0.02f);
     // Instantiate is given GameObject prefabs, so the Rigidbody2D casts come out null; only the
     // spawned objects matter.
-    Rigidbody2D soldimorte = Instantiate (gsoldimorte ,new Vector2(transform.position.x,transform.position.y),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
+    Rigidbody2D soldimorte = Instantiate ((UnityEngine.Object)gsoldimorte ,new Vector2(transform.position.x,transform.position.y),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
     AudioController.Play("spiaccicato");
-    Rigidbody2D bulletInstance = Instantiate (cavalieremorto ,new Vector2(transform.position.x,transform.position.y-1),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
+    Rigidbody2D bulletInstance = Instantiate ((UnityEngine.Object)cavalieremorto ,new Vector2(transform.position.x,transform.position.y-1),Quaternion.Euler(new Vector3(0,0,0)))as Rigidbody2D;
     if (sangue) {
 			// sangue now holds the spawned copy, but the soldier is destroyed at once, so the copy
 			// is never reused.

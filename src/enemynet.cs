@@ -534,12 +534,12 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 		// The short delay lets the current frame finish before the corpse, coins and blood are
 		// spawned and the knight is removed.
 		yield return new WaitForSeconds(0.02f);
-		Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x,transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2(transform.position.x,transform.position.y), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		AudioController.Play("spiaccicato");
 
 		// The corpse is placed one unit below the knight so it rests on the ground level of the
 		// living body.
-		Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x,transform.position.y-1), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x,transform.position.y-1), Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		if (sangue)
 		{
 			// The field is overwritten with the spawned copy, so the prefab reference is lost on

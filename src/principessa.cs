@@ -123,7 +123,7 @@ public class principessa : MonoBehaviour {
 		yield return new WaitForSeconds (0.02f);
         // The result of "as Rigidbody2D" on a GameObject clone is null; only the instantiation
         // matters here.
-        Rigidbody2D soldimorte= Instantiate(gcuore,new Vector2 (transform.position.x , transform.position.y ), Quaternion.Euler (new Vector3(0,0,0)))as Rigidbody2D;
+        Rigidbody2D soldimorte= Instantiate((Object)gcuore,new Vector2 (transform.position.x , transform.position.y ), Quaternion.Euler (new Vector3(0,0,0)))as Rigidbody2D;
 		AudioController.Play ("spiaccicato");
 		// Overwrites the sangue field with the clone, so a second run would instantiate the clone
 		// rather than the prefab.

@@ -408,9 +408,9 @@ public class spartano : MonoBehaviour {
 		// rather than the prefab.
 		sangue = Instantiate(sangue, new Vector2 (transform.position.x, transform.position.y - 1f), Quaternion.Euler (new Vector3 (0f, 0f, 0f))) as GameObject;
 		}
-		Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2 (transform.position.x, transform.position.y), Quaternion.Euler (new Vector3 (0f, 0f, 0f))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2 (transform.position.x, transform.position.y), Quaternion.Euler (new Vector3 (0f, 0f, 0f))) as Rigidbody2D;
 		AudioController.Play ("spiaccicato");
-		Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2 (transform.position.x, transform.position.y - 1f), Quaternion.Euler (new Vector3 (0f, 0f, 0f))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2 (transform.position.x, transform.position.y - 1f), Quaternion.Euler (new Vector3 (0f, 0f, 0f))) as Rigidbody2D;
 		// The kill count and money are updated before Destroy, because nothing in this object runs
 		// after it is destroyed.
 		inizio.morti = inizio.morti + 1;

@@ -461,9 +461,9 @@ public class trampoliere : MonoBehaviour {
 		
 		// gsoldimorte is a GameObject, so the as cast to Rigidbody2D gives null; the clone is
 		// still spawned and only the returned reference is lost.
-		Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y) , Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D soldimorte = Instantiate((Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y) , Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		AudioController.Play("spiaccicato");
-		Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y-1) , Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
+		Rigidbody2D bulletInstance = Instantiate((Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y-1) , Quaternion.Euler(new Vector3(0,0,0))) as Rigidbody2D;
 		// Kill count and reward are added before Destroy and run once per enemy because of the uno
 		// guard.
 		inizio.morti=inizio.morti+1;

@@ -598,11 +598,11 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
         // A short wait of 0.02 seconds before the corpse and coins appear.
         yield return new WaitForSeconds(.02f);
 
-        Rigidbody2D soldimorte = Instantiate(gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D soldimorte = Instantiate((UnityEngine.Object)gsoldimorte, new Vector2(transform.position.x, transform.position.y), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
         AudioController.Play("spiaccicato");
 
         //il cavaliere morto che lascia sul terreno al momento della mKorte
-        Rigidbody2D bulletInstance = Instantiate(cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+        Rigidbody2D bulletInstance = Instantiate((UnityEngine.Object)cavalieremorto, new Vector2(transform.position.x, transform.position.y - 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
         // The kill and money are added on every player that runs this coroutine, owner and others
         // alike.
         inizio.morti = inizio.morti + 1;

@@ -437,11 +437,11 @@ IEnumerator attaccodue(){
 		yield return new WaitForSeconds (.02f);
 
 		// The result of "as Rigidbody2D" from a GameObject instantiate is null and is not used.
-		var soldimorte = Instantiate (gsoldimorte, new Vector2(transform.position.x,transform.position.y), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
+		var soldimorte = Instantiate ((Object)gsoldimorte, new Vector2(transform.position.x,transform.position.y), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
 
 		AudioController.Play ("spiaccicato");
 
-		var bulletInstance = Instantiate (cavalieremorto, new Vector2(transform.position.x,transform.position.y-1), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
+		var bulletInstance = Instantiate ((Object)cavalieremorto, new Vector2(transform.position.x,transform.position.y-1), Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
 
 		inizio.morti++;
 
