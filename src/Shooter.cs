@@ -28,7 +28,7 @@ public class Shooter : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0))
         {
-            var hit = Physics2D.Raycast(transform.position, target);
+            var hit = Physics2D.Raycast(transform.position, target - (Vector2)transform.position);
 
             // Nothing is spawned when the ray hits no collider.
             if (hit)

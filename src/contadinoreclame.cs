@@ -27,13 +27,16 @@ public class contadinoreclame : MonoBehaviour {
 	
 	
 	void OnTriggerEnter2D(Collider2D col){
-			// Any trigger starts fine, so one landing can start several 3-second timers; conta
-			// pays the total only once.
+			// Any trigger but the launch pad starts fine, so one landing can start several
+			// 3-second timers; conta pays the total only once.
 			effetto.SetActive(true)	;
 		
 		if(col.name=="salto"){
 			camerareclame.attivazoom=true;
 			GetComponent<Rigidbody2D>().AddForce(Vector2.up*Random.Range(1200,3800));
+			// In the air again: the timers wait for the slot it lands in.
+			StopAllCoroutines();
+			return;
 		}
 		
 		if(col.name=="uno"){

@@ -116,9 +116,9 @@ public class entraserver : NetworkedMonoBehavior
 		{
 			soldiscommessi = 0;
 		} 
-		else 
+		else if (int.TryParse (stringasoldi, System.Globalization.NumberStyles.Integer, null, out int soldi))
 		{
-			soldiscommessi = int.Parse (stringasoldi, System.Globalization.NumberStyles.Integer);
+			soldiscommessi = soldi;
 			PlayerPrefs.SetInt ("soldiscommessa", soldiscommessi);
 		}
 
@@ -194,9 +194,9 @@ public class entraserver : NetworkedMonoBehavior
 		{
 			soldiscommessi = 100;
 		} 
-		else 
+		else if (int.TryParse (stringasoldi, System.Globalization.NumberStyles.Integer, null, out int soldi))
 		{
-			soldiscommessi = int.Parse (stringasoldi, System.Globalization.NumberStyles.Integer);
+			soldiscommessi = soldi;
 			PlayerPrefs.SetInt ("soldiscommessa", soldiscommessi);
 		}
 
@@ -276,6 +276,10 @@ public class entraserver : NetworkedMonoBehavior
 	{
 		clientingioco = true;
 		clientaccettato = true;
+		if(serveraccettato && clientaccettato)
+		{
+			RPC("inizia",NetworkReceivers.All);
+		}
 	}
 
 	[BRPC]

@@ -214,9 +214,9 @@ public  corpo corpo;
 		}
 			else { totmorti.text = (inizio.uccisioni).ToString ();}
 			
-			// morte is called again on every frame while health stays at or below zero, restarting
-			// its trigger and panel coroutine each time.
-			if(energia<=0){
+			// gigantemorto keeps morte from restarting its trigger and panel coroutine on every
+			// frame while health stays at or below zero.
+			if(energia<=0 && !gigantemorto){
 			morte();
 		}
 			
@@ -499,7 +499,7 @@ IEnumerator contosoldi(){
     {
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(inizio.mortitotali, "LEADERBOARD_ID_KILLS", (bool success) => {
+            Social.ReportScore(Mathf.Max(inizio.mortitotali, inizio.morti), "LEADERBOARD_ID_KILLS", (bool success) => {
                 // handle success or failure
                 if (success)
                 {

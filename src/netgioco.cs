@@ -155,11 +155,6 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 		}
 	}
 	void Start () {
-		// The owner sends itipocentrale before controllocentrale has set it further down, so the
-		// peers get the value from before this Start.
-		if (IsOwner) {	
-			RPC ("vedicentrale", BeardedManStudios.Network.NetworkReceivers.Others,itipocentrale);
-		}
 		ani = 0;
 		anim = GetComponent<Animator> ();
 		if (!inizio.musica) {
@@ -186,6 +181,10 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 			controlloscarpe();
 		controlloscarpenet ();
 		controllocentrale ();
+		// The owner sends the code that controllocentrale has just set.
+		if (IsOwner) {	
+			RPC ("vedicentrale", BeardedManStudios.Network.NetworkReceivers.Others,itipocentrale);
+		}
 		vittoria = false;
 		AdTest.Instance.createIad ();
 		energianet = energia;
@@ -418,8 +417,8 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 			cambiaani ();
 		} else if (scudo) {
 			ani =6;
+			cambiaani ();
 		}
-		cambiaani ();
 	} 
 	void muoreesegui(){
 		anim.SetTrigger ("morte");
@@ -710,9 +709,10 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 		}
 
 
-		// There is no HasKey check here, so the saved boots string must name an inizio.piedi
-		// value.
+		// A missing boots key leaves the boots as they are.
+		if (PlayerPrefs.HasKey ("scarponi")) {
 		inizio.scarponi = (inizio.piedi) System.Enum.Parse (typeof (inizio.piedi), PlayerPrefs.GetString ("scarponi"));
+		}
 
 		bool runav;
 

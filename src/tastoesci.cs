@@ -26,8 +26,8 @@ public class tastoesci : NetworkedMonoBehavior
 	public void esci()
 	{if(IsOwner)
 		{Networking.PrimarySocket.disconnected += () => {};
-			Networking.Disconnect();
 			RPC("esciclient",NetworkReceivers.Others);
+			Networking.Disconnect();
 			Application.LoadLevel("inizio");}
 		else
 		{entraserver.clientingioco = false;

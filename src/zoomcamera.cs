@@ -70,7 +70,6 @@ public class zoomcamera : MonoBehaviour  {
 			// front of the sprites.
 			transform.position = new Vector3(nemico.transform.position.x, nemico.transform.position.y,-5);
 			GetComponent<Camera> ().orthographicSize = 6;
-			StartCoroutine ("nozoom");
 		}
 
 	}
@@ -115,6 +114,7 @@ public class zoomcamera : MonoBehaviour  {
 			}
 
 			attivazoom = true;
+			StartCoroutine ("nozoom");
 		}
 
 

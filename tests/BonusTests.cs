@@ -78,6 +78,7 @@ public class BonusTests
     public void JumpStartsTheCameraAndKickOpensTheSign()
     {
         var host = Bonus();
+        int coins = inizio.soldi;
         var camera = TestKit.Get<Camera>();
         host.Execute("hit contadinoreclame uno");
         Assert.False(camerareclame.attivazoom);
@@ -95,5 +96,11 @@ public class BonusTests
         Assert.False(sign.colpito || linked.enabled);
         host.Execute("hit colreclame gambasx");
         Assert.True(sign.colpito && linked.enabled);
+
+        // It lands in the top slot more than 3 s after the jump: that slot pays.
+        host.Execute("wait 3");
+        host.Execute("hit contadinoreclame sei");
+        host.Execute("wait 3");
+        Assert.Equal(coins + scommessareclame.val6, inizio.soldi);
     }
 }

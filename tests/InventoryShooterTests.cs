@@ -50,9 +50,16 @@ public class InventoryShooterTests
         var splat = Assert.Single(Object.FindObjectsOfType<Splatter>());
         Assert.Equal(new Vector3(2.5f, 0, 0), splat.transform.position);
 
+        // Away from the origin the ray still goes toward the cursor: from (0, 3) down onto the wall's top.
+        shooter.transform.position = new Vector3(0, 3, 0);
+        shooter.camera.transform.position = Vector3.zero;
+        Input.Click(0);
+        Engine.Step(1 / 60f);
+        Assert.Equal(2, Object.FindObjectsOfType<Splatter>().Length);
+
         wall.GetComponent<BoxCollider2D>().enabled = false;
         Input.Click(0);
         Engine.Step(1 / 60f);
-        Assert.Single(Object.FindObjectsOfType<Splatter>());
+        Assert.Equal(2, Object.FindObjectsOfType<Splatter>().Length);
     }
 }

@@ -201,6 +201,7 @@ public class LevelTests
         Assert.False(Shown("pannellomorte"));
         host.Execute("wait 0.2");
         Assert.True(Shown("pannellomorte"));
+        Assert.Single(Triggers("gigante"), "morte");
         Assert.False(Shown("pannellocomandi") || Shown("generatoredx") || Shown("generatoresx"));
 
         // The death panel's button goes back to the menu.
@@ -315,6 +316,11 @@ public class LevelTests
         Assert.Equal((0, 0, 0), (PlayerPrefs.GetInt("scudoattivo", 9), PlayerPrefs.GetInt("mortitotali", 9), PlayerPrefs.GetInt("numvolteenergia", 9)));
         Assert.Equal("palla", PlayerPrefs.GetString("armacentrale"));
         Assert.False(PlayerPrefs.HasKey("scarponi"));
+
+        // The match's loader gets past the missing boots too.
+        TestKit.Start("netgioco");
+        Part("gigante").GetComponent<netgioco>().caricadati();
+        Assert.Equal("palla", PlayerPrefs.GetString("armacentrale"));
     }
 
     [Fact]
@@ -340,7 +346,11 @@ public class LevelTests
         Assert.Equal(14, TestKit.Get<Camera>().orthographicSize);
         Assert.Equal(3, Clones().Length);
         Assert.All(Clones(), name => Assert.Contains(name, roster));
-        host.Execute("wait 4");
+        // A second zoom keeps its own 2.2 s.
+        host.Execute("zoomcamera.zoom");
+        host.Execute("wait 1");
+        Assert.Equal(6, TestKit.Get<Camera>().orthographicSize);
+        host.Execute("wait 5.5");
         Assert.Equal(new Vector3(0, 0, -10), TestKit.Get<Camera>().transform.position);
     }
 

@@ -28,10 +28,11 @@ public class LobbyTests
         Assert.Equal(150, PlayerPrefs.GetInt("soldiscommessa"));
         peer.Sees("THE GAME IS READY!");
 
+        // The host accepts first: the client's acceptance then starts the match.
         var accepted = typeof(entraserver).GetField("clientaccettato", BindingFlags.NonPublic | BindingFlags.Instance);
+        host.Execute("entraserver.next");
         peer.Send("entraserver.next");
         peer.Until(() => (bool)accepted.GetValue(lobby));
-        host.Execute("entraserver.next");
         host.Execute("wait 4");
         Assert.Equal("0", lobby.contorovescia.text);
         Assert.True(lobby.player.activeSelf && lobby.interfacciaserver.activeSelf && !lobby.interfentraserver.activeSelf);

@@ -19,8 +19,8 @@ namespace BeardedManStudios.Network
     }
 
     /// <summary>One end of the two-player connection: the server takes the first player that joins,
-    /// a client joins a server. Sending after Disconnect still reaches the other end until the
-    /// connection closes, at the start of the next frame.</summary>
+    /// a client joins a server. After Disconnect nothing more is sent; the connection closes at the
+    /// start of the next frame.</summary>
     public class NetWorker
     {
         public delegate void BasicEvent();
@@ -89,6 +89,7 @@ namespace BeardedManStudios.Network
         /// <summary>Sends to the other end; a buffered message also goes to a player joining later.</summary>
         internal void Send(Message message, bool buffer)
         {
+            if (closing) return;
             byte[] data = message.Bytes();
             if (buffer) buffered.Add(data);
             Write(data);
