@@ -18,13 +18,12 @@ public class collidercammello : MonoBehaviour
 
     }
     /// <summary>
-    /// Uses assignment, not comparison, so after 3 s it always clears attacca and the camel walks
-    /// again, once only.
+    /// If attacca is still set after 3 s, it is cleared and the camel walks again, once only.
     /// </summary>
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        if (nemico.attacca = true)
+        if (nemico.attacca == true)
         {
             nemico.attacca = false;
             nemico.corri = true;

@@ -21,9 +21,8 @@ public class collidercavmagro : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so the check always passes: 3 s after start the attack is cleared once
-        // and walking resumes.
-        if (nemico.attacca1 = true)
+        // If the attack is still set 3 s after start, it is cleared once and walking resumes.
+        if (nemico.attacca1 == true)
         {
             nemico.attacca1 = false;
             nemico.corri = true;

@@ -20,7 +20,7 @@ void Awake () {
 
 private IEnumerator controlloattacco() {
 yield return new WaitForSeconds(3);
-if (nemico.attacca1=true ) {
+if (nemico.attacca1==true ) {
 nemico.attacca1=false;
 nemico.corri=true;
 }

@@ -20,9 +20,8 @@ public class collidercontadino : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so the check always passes; after 3 s the peasant always goes back to
-        // walking, and this runs once.
-        if (nemico.attacca1 = true)
+        // If the attack is still set after 3 s, the peasant goes back to walking; this runs once.
+        if (nemico.attacca1 == true)
         {
             nemico.attacca1 = false;
             nemico.corri = true;

@@ -20,8 +20,8 @@ public class colliderdavicino : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: after 3 s it clears attacca1 on enemy, not attacca2.
-        if (nemico.attacca1 = true)
+        // If attacca1 is still set after 3 s, it is cleared on enemy (attacca2 is left alone).
+        if (nemico.attacca1 == true)
         {
             nemico.attacca1 = false;
             nemico.corri = true;

@@ -21,9 +21,8 @@ public class colliderdrago : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: 3 s after start attacca1 is cleared once and walking
-        // resumes.
-        if (nemico.attacca1 = true)
+        // If attacca1 is still set 3 s after start, it is cleared once and walking resumes.
+        if (nemico.attacca1 == true)
         {
             nemico.attacca1 = false;
             nemico.corri = true;

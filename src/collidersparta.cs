@@ -21,8 +21,8 @@ public class collidersparta : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: after 3 s the sword attack is cleared once.
-        if (nemico.attaccaspada = true)
+        // If the sword attack is still set after 3 s, it is cleared once.
+        if (nemico.attaccaspada == true)
         {
             nemico.attaccaspada = false;
             nemico.corri = true;

@@ -24,11 +24,11 @@ void Awake () {
 
 
 /// <summary>
-/// Three seconds after Start, clears the sword attack once and resumes running.
+/// Three seconds after Start, clears the sword attack if it is still set and resumes running.
 /// </summary>
 private IEnumerator controlloattacco() {
 yield return new WaitForSeconds(3);
-if (nemico.attaccaspada=true ) {
+if (nemico.attaccaspada==true ) {
 nemico.attaccaspada=false;
 nemico.corri=true;
 }

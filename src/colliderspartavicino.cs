@@ -20,8 +20,8 @@ public class colliderspartavicino : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: after 3 s the jump attack is cleared once.
-        if (nemico.attaccasalta = true)
+        // If the jump attack is still set after 3 s, it is cleared once.
+        if (nemico.attaccasalta == true)
         {
             nemico.attaccasalta = false;
             nemico.corri = true;

@@ -23,12 +23,12 @@ void Awake () {
 
 
 /// <summary>
-/// Runs once, three seconds after Start, and clears the jump attack so the enemy goes back to
-/// running.
+/// Runs once, three seconds after Start, and clears the jump attack if it is still set, so the
+/// enemy goes back to running.
 /// </summary>
 private IEnumerator controlloattacco() {
 yield return new WaitForSeconds(3);
-if (nemico.attaccasalta=true ) {
+if (nemico.attaccasalta==true ) {
 nemico.attaccasalta=false;
 nemico.corri=true;
 }

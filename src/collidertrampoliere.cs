@@ -20,8 +20,8 @@ public class collidertrampoliere : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: after 3 s attacca1 is cleared once.
-        if (nemico.attacca1 = true)
+        // If attacca1 is still set after 3 s, it is cleared once.
+        if (nemico.attacca1 == true)
         {
             nemico.attacca1 = false;
         }

@@ -11,7 +11,7 @@ StartCoroutine ("controlloattacco");
 
 private IEnumerator controlloattacco() {
 yield return new WaitForSeconds(2.5f);
-if (nemico.attacca1=true ) {
+if (nemico.attacca1==true ) {
 nemico.attacca1=false;
 
 
@@ -27,7 +27,7 @@ nemico.attacca1=false;
     
     /// <summary>
     /// Calls attaccaora every physics step of overlap. There is no exit handler, so only the 2.5 s
-    /// coroutine clears attacca1, and only once.
+    /// coroutine clears attacca1, once, if it is set.
     /// </summary>
     void OnTriggerStay2D(Collider2D col) {
      if (col.gameObject.tag == "Player") {

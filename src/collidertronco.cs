@@ -20,9 +20,8 @@ public class collidertronco : MonoBehaviour
     IEnumerator controlloattacco()
     {
         yield return new WaitForSeconds(3f);
-        // An assignment, so it always passes: after 3 s the log attack is cleared once and walking
-        // resumes.
-        if (nemico.attacca2 = true)
+        // If the log attack is still set after 3 s, it is cleared once and walking resumes.
+        if (nemico.attacca2 == true)
         {
             nemico.attacca2 = false;
             nemico.corri = true;

@@ -20,7 +20,7 @@ void Awake () {
 
 private IEnumerator controlloattacco() {
 yield return new WaitForSeconds(3);
-if (nemico.attacca2=true ) {
+if (nemico.attacca2==true ) {
 nemico.attacca2=false;
 nemico.corri=true;
 }

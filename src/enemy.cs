@@ -45,6 +45,7 @@ public class enemy : MonoBehaviour
     
     private bool lancialanciata;
     private bool morto;
+    private bool attaccando;
 
     private bool nudist;
 
@@ -118,8 +119,8 @@ public class enemy : MonoBehaviour
         }
 
 
-        // attacca1 takes priority over attacca2. Each frame the flag stays set starts another
-        // coroutine, and the flag is only cleared after that coroutine's first wait.
+        // attacca1 takes priority over attacca2. While an attack is under way (attaccando) no
+        // other one starts, however long the flag stays set.
         if (attacca1)
         {
             attaccaora();
@@ -130,10 +131,9 @@ public class enemy : MonoBehaviour
             attaccaora2();
         }
 
-        else
+        else if (!attaccando)
         {
-            // With no pending attack, running resumes immediately, which can override a corri =
-            // false set by an attack coroutine still in its second wait.
+            // With no pending attack and none under way, running resumes.
             corri = true;
         }
     }
@@ -164,13 +164,13 @@ public class enemy : MonoBehaviour
 
     public void attaccaora()
     {
-        StartCoroutine("attacco1");
+        if (!attaccando) { attaccando = true; StartCoroutine("attacco1"); }
     }
 
 
     public void attaccaora2()
     {
-        StartCoroutine("attaccodue");
+        if (!attaccando) { attaccando = true; StartCoroutine("attaccodue"); }
     }
     
 
@@ -201,11 +201,11 @@ public class enemy : MonoBehaviour
 
         attacca1 = false;
 
-        // attacca1 was cleared before this wait, so Update sets corri back to true on the next
-        // frame unless another attack flag has been raised.
+        // attaccando keeps Update from setting corri back to true during this wait.
         yield return new WaitForSeconds(valore * 2);
 
         corri = true;
+        attaccando = false;
 
 
     }
@@ -236,6 +236,7 @@ public class enemy : MonoBehaviour
         yield return new WaitForSeconds(valore * 2);
 
         corri = true;
+        attaccando = false;
 
     }
 

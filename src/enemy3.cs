@@ -14,6 +14,7 @@ public class enemy3 : MonoBehaviour {
 	public float velocita = 0.15f;
 	public int energia = 300;
 	private bool uno = true;
+	private bool attaccando;
 	
 	public float speed = 20f;
 	 
@@ -91,11 +92,11 @@ public class enemy3 : MonoBehaviour {
 		
 		
 		// attacca1 is cleared only by attacco1, so while it stays true the attack trigger fires on
-		// every frame. Clearing it lets running resume on the next frame.
+		// every frame. Once it is clear and no attack is under way (attaccando), running resumes.
 		if (attacca1 == true){
 			
 			lanciaattacco1();
-		} else {
+		} else if (attaccando == false) {
 			corri = true;
 		}
 		
@@ -134,7 +135,7 @@ public class enemy3 : MonoBehaviour {
 	
 	public void attaccaora () {
 		
-						StartCoroutine("attacco1");
+						if(attaccando == false){ attaccando = true; StartCoroutine("attacco1"); }
 		
 	}
 	
@@ -157,9 +158,9 @@ public class enemy3 : MonoBehaviour {
 					lanciaattacco1();
 					attacca1 = false;
 					// The pause is twice the wait above, for example 3 s when valore is 1.5.
-					// Update may set corri back to true sooner, because attacca1 is already false.
 					yield return new WaitForSeconds (valore* 2);
 					corri = true;
+					attaccando = false;
 					
 	}
 	

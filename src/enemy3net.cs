@@ -27,6 +27,7 @@ public GameObject sangue;
 	public bool corri;
 	public GameObject explosion;
 	bool uno=true;
+	bool attaccando;
 	public bool attacca1;
 	public GameObject colliderdrago;
 	void Awake(){
@@ -69,7 +70,7 @@ void Update () {
 	//azzioni ai
 	if(attacca1==true){
 		lanciaattacco1 ();
-	} else {
+	} else if(attaccando==false){
 		corri= true;
 	}
 	if(gioco.gigantemorto==true){
@@ -98,7 +99,7 @@ void Update () {
     /// </summary>
     public void attaccaora()
     {
-        StartCoroutine("attacco1");
+        if(attaccando==false){ attaccando=true; StartCoroutine("attacco1"); }
     }
 	/// <summary>
 	/// Offline it waits a random 0.5 to 5 seconds and then pauses for twice that; networked it uses
@@ -118,6 +119,7 @@ void Update () {
 		attacca1=false;
 		yield return new WaitForSeconds(valore*2);
         corri = true;
+        attaccando=false;
 	}
 	
 	void lanciaattacco1(){

@@ -21,6 +21,7 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 	private Animator anim;
 	private bool uno=true;
 	private bool morto;
+	private bool attaccando;
 
 	public bool corri;
 	public GameObject explosion;
@@ -89,11 +90,11 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 		if (energia<=0 || gioco.vittoria) morte1();
 
 		if (gioco.gigantemorto) anim.SetTrigger("vittoria");
-		// The attack flags are raised from outside this class; while one is set, running is not
-		// forced back on here.
+		// The attack flags are raised from outside this class; while one is set, or an attack is
+		// under way (attaccando), running is not forced back on here.
 		if (attacca1) attaccaora();
 		else if (attacca2) attaccaora2();
-		else corri=true;
+		else if (!attaccando) corri=true;
 
 
 	}
@@ -118,12 +119,12 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 // il nemico ad intervalli petrso a caso lancia un attacco classico e un attacco che è come fosse fermo a colpire col braccio
 	public void attaccaora()
 	{
-		StartCoroutine("attacco1");
+		if (!attaccando) { attaccando=true; StartCoroutine("attacco1"); }
 	}
 	//------------------------------------------------------------------------------------------------------
 	public void attaccaora2()
 	{
-		StartCoroutine("attaccodue");
+		if (!attaccando) { attaccando=true; StartCoroutine("attaccodue"); }
 	}
 
 	//------------------------------------------------------------------------------------------------------
@@ -145,6 +146,7 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 		attacca1=false;
 		yield return new WaitForSeconds (valore*2);
 		corri=true;
+		attaccando=false;
 
 	}
 	//------------------------------------------------------------------------------------------------------
@@ -164,6 +166,7 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 		attacca2=false;
 		yield return new WaitForSeconds (valore*2);
 		corri=true;
+		attaccando=false;
 
 	}
 	//------------------------------------------------------------------------------------------------------

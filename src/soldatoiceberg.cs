@@ -29,6 +29,7 @@ public class soldatoiceberg : MonoBehaviour
     public float speed = 20;
     private bool uno = true;
     private bool morto;
+    private bool attaccando;
     // Use this for initialization
     void Awake()
     {
@@ -58,15 +59,15 @@ public class soldatoiceberg : MonoBehaviour
 			{
             anim.SetTrigger("vittoria"); 
         }
-        // While attacca1 stays true a new attacco1 starts every frame until the first one clears
-        // the flag after its delay.
+        // While attacca1 stays true no new attacco1 starts until the one under way (attaccando)
+        // has ended.
         if (attacca1 == true)
 			{
             attaccaora();
         }else if (attacca2 == true)
 			{
             attaccaora2();
-        } else
+        } else if (!attaccando)
 			{
             corri = true;
         }
@@ -84,11 +85,11 @@ public class soldatoiceberg : MonoBehaviour
     }
     public void attaccaora()
     {
-        StartCoroutine("attacco1");
+        if (!attaccando) { attaccando = true; StartCoroutine("attacco1"); }
     }
     public void attaccaora2()
     {
-        StartCoroutine("attaccodue");
+        if (!attaccando) { attaccando = true; StartCoroutine("attaccodue"); }
     }
     IEnumerator attacco1()
     {
@@ -101,6 +102,7 @@ public class soldatoiceberg : MonoBehaviour
         attacca1 = false;
         yield return new WaitForSeconds(valore*2);
         corri = true;
+        attaccando = false;
     }
     IEnumerator attaccodue()
     {
@@ -111,6 +113,7 @@ public class soldatoiceberg : MonoBehaviour
         attacca2 = false;
         yield return new WaitForSeconds(valore * 2);
         corri = true;
+        attaccando = false;
     }
     void lanciaattacco1()
     {

@@ -18,6 +18,7 @@ public class trampoliere : MonoBehaviour {
 
 	public float speed = 20f;
 	private bool uno=true;
+	private bool attaccando;
 
 	public Rigidbody2D rocket;
 
@@ -74,10 +75,10 @@ public class trampoliere : MonoBehaviour {
 
 		if(attacca1){
 			lanciaattacco1();
-		}else{
+		}else if(!attaccando){
 			
-			// Any frame without attacca1 set turns running back on, which undoes the corri=false
-			// from attacco1 on the next frame.
+			// Any frame without attacca1 set and no attack under way (attaccando) turns running
+			// back on.
 			corri=true;
 			
 
@@ -108,7 +109,7 @@ public class trampoliere : MonoBehaviour {
 		StartCoroutine("salta");
 	}
 	public void attaccaora(){
-		StartCoroutine("attacco1");
+		if(!attaccando){ attaccando=true; StartCoroutine("attacco1"); }
 	}
 	/// <summary>
 	/// Waits a random delay, 0.5 to 5 seconds or 1 in net mode, triggers the attack, then waits
@@ -131,6 +132,7 @@ public class trampoliere : MonoBehaviour {
 		yield return new WaitForSeconds(valore*2);
 		
 		corri=true;
+		attaccando=false;
 		
 		
 	}

@@ -9,6 +9,7 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
     public float velocita = 0.15f;
     public int energia = 300;
     private bool uno = true;
+    private bool attaccando;
     public float speed = 20f;
     public GameObject gsoldimorte;
     public GameObject cavalieremorto;
@@ -109,7 +110,7 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
     /// </summary>
     public void attaccaora() //Start attack Phase 1
     {
-        StartCoroutine("attacco1");
+        if (!attaccando) { attaccando = true; StartCoroutine("attacco1"); }
     }
 
         IEnumerator attacco1() //Boss Animation for attack
@@ -138,6 +139,7 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
         {
             corri = true;
         }
+        attaccando = false;
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ public class tronco : MonoBehaviour {
 	public GameObject explosion;
 	public float speed = 20f;
 	private bool uno = true;
+	private bool attaccando;
 	public bool attacca1;
 	public bool attacca2;
 	private float velocita = 0.12f;
@@ -83,11 +84,11 @@ public class tronco : MonoBehaviour {
 			anim.SetTrigger ("vittoria");
 		}
 
-		// While attacca2 is false, corri is forced back to true every frame, which overrides any
-		// pause set elsewhere.
+		// While attacca2 is false and no attack is under way (attaccando), corri is forced back to
+		// true every frame.
 		if (attacca2) {
 			attaccaora2 ();
-		}else{
+		}else if (!attaccando) {
 			corri = true;
 		}
 
@@ -113,14 +114,14 @@ public class tronco : MonoBehaviour {
 
 	public void attaccaora(){
 		
-		StartCoroutine("attacco1");
+		if (!attaccando) { attaccando = true; StartCoroutine("attacco1"); }
 
 
 	}
 
 	public void attaccaora2(){
 
-		StartCoroutine("attaccodue");
+		if (!attaccando) { attaccando = true; StartCoroutine("attaccodue"); }
 	}
 
 
@@ -136,6 +137,7 @@ public class tronco : MonoBehaviour {
 
 		yield return new WaitForSeconds (0.5f);
 		corri = true;
+		attaccando = false;
 		
 	}
 
@@ -152,6 +154,7 @@ public class tronco : MonoBehaviour {
 		yield return new WaitForSeconds (1f);
 	
 		corri = true;
+		attaccando = false;
 
 	}
 

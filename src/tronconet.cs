@@ -25,6 +25,7 @@ public class tronconet : NetworkedMonoBehavior {
 	public float speed = 20f;
 
 	bool uno = true;
+	bool attaccando;
 
 	Animator anim;
 	public bool corri;
@@ -88,14 +89,14 @@ public class tronconet : NetworkedMonoBehavior {
 			anim.SetTrigger ("vittoria");
 		}
 
-		// attaccodue clears attacca2 on its first frame, so one request starts one attack. Without
-		// a pending attack, running is turned back on at once.
+		// One attack runs at a time (attaccando). Without a pending attack or one under way,
+		// running is turned back on at once.
 		if (attacca2) {
 			attaccaora2 ();
 
 			
 		}
-		else
+		else if (!attaccando)
 			corri = true;
 		
 	}
@@ -124,12 +125,12 @@ IEnumerator salta(){
 
 public void attaccaora(){
 
-		StartCoroutine ("attacco1");
+		if (!attaccando) { attaccando = true; StartCoroutine ("attacco1"); }
 
 	}
 	public void attaccaora2(){
 
-		StartCoroutine ("attaccodue");
+		if (!attaccando) { attaccando = true; StartCoroutine ("attaccodue"); }
 
 	}
 
@@ -144,6 +145,7 @@ IEnumerator attacco1(){
 	attacca1 = false;
 	yield return new WaitForSeconds(.5f);
 	corri = true;
+	attaccando = false;
 
 }
 
@@ -156,6 +158,7 @@ IEnumerator attaccodue(){
 
 	yield return new WaitForSeconds(1f);
 	corri = true;
+	attaccando = false;
 
 }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using BeardedManStudios.Network;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -116,8 +117,8 @@ public class FoeTests
     [InlineData("cavalieremagro", "colliderdrago", "attacca3", true, true)]
     [InlineData("cavlancia", "colliderdrago2", "attacco2", false, true)]
     [InlineData("cavrosso", "colliderdrago", "attacca3", true, true)]
-    [InlineData("arabo", "colliderdrago", "attacco3", false, true)]
-    [InlineData("trampoliere", "colliderdrago", "attacco3", false, true)]
+    [InlineData("arabo", "colliderdrago", "attacco3", true, true)]
+    [InlineData("trampoliere", "colliderdrago", "attacco3", true, true)]
     [InlineData("cammello", "colliderdrago", "attacca", true, true)]
     [InlineData("tronco", "colliderdrago", "attacca", true, true)]
     [InlineData("catapulta", "colliderdrago", "attacca", true, false)]
@@ -139,10 +140,40 @@ public class FoeTests
         Assert.Contains(attack, foe.GetComponent<Animator>().triggers);
         Touch(trigger, "gigante", "Player", "OnTriggerExit2D");
         float before = foe.transform.position.x;
-        host.Run(2f);
+        // An attack under way ends its pause first (at most three times its 5 s wind-up).
+        host.Run(15f);
         float walked = before - foe.transform.position.x;
         Assert.Equal(walksAgain, walked > 0f);
         if (stops) Assert.True(held < walked / 4 || !walksAgain && held == 0f, "held " + held + ", walked " + walked);
+    }
+
+    /// <summary>An attack asked for twice runs once, and the foe stands through its pause (the ram's
+    /// first attack stops it after 0.6 s with no animation; its second one leaves walking to its
+    /// trigger). In the match scene the foes are the networked ones.</summary>
+    [Theory]
+    [InlineData("vuoto", "cavlancia", "attaccaora2", "attacco2", true)]
+    [InlineData("vuoto", "trampoliere", "attaccaora", "attacco3", true)]
+    [InlineData("vuoto", "tronco", "attaccaora", null, true)]
+    [InlineData("netgioco", "cavlancia", "attaccaora2", "attacco2", true)]
+    [InlineData("netgioco", "tronco", "attaccaora2", "attacca", false)]
+    [InlineData("netgioco", "tronco", "attaccaora", null, true)]
+    public void AnAttackRunsOneAtATimeAndStandsThroughItsPause(string scene, string prefab, string method, string attack, bool pause)
+    {
+        var host = TestKit.Start(scene);
+        Random.InitState(3);
+        GameObject foe = null;
+        if (scene == "vuoto") foe = Spawn(prefab, 10);
+        else Networking.Instantiate((GameObject)Resources.Load(prefab), NetworkReceivers.AllBuffered, made => foe = made.gameObject);
+        host.Run(0.1f);
+        foe.SendMessage(method);
+        foe.SendMessage(method);
+        var triggers = foe.GetComponent<Animator>().triggers;
+        for (int frame = 0; attack == null ? frame < 40 : !triggers.Contains(attack) && frame < 960; frame++) host.Run(Host.Frame);
+        float x = foe.transform.position.x;
+        host.Run(0.3f);
+        if (pause) Assert.Equal(x, foe.transform.position.x);
+        host.Run(16f);
+        if (attack != null) Assert.Single(triggers, attack);
     }
 
     /// <summary>The velocities of the shots launched so far; the shots are cleared.</summary>
