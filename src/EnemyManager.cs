@@ -62,7 +62,7 @@ public class EnemyManager : MonoBehaviour
     public Transform spawnPointsdx;
     public Transform spawnPointssx;
     /// <summary>
-    /// Once set, this stops the creacav and principessa chains the next time one of them is
+    /// Once set, this stops the creacav, tempo and principessa chains the next time one of them is
     /// entered.
     /// </summary>
     bool fineliv;
@@ -70,7 +70,7 @@ public class EnemyManager : MonoBehaviour
     GameObject nemico2;
     /// <summary>
     /// Disabling this component stops Update but does not stop coroutines that are already running.
-    /// Only fineliv ends the creacav chain.
+    /// Only fineliv ends the creacav and tempo chains.
     /// </summary>
     private void Update()
     {
@@ -317,7 +317,7 @@ public class EnemyManager : MonoBehaviour
             inizio.uccisioni = 50;
             this.enemy = (GameObject)Resources.Load("catapulta");
             this.enemy2 = (GameObject)Resources.Load("catapultasx");
-            this.enemy3 = (GameObject)Resources.Load("catapulta");
+            this.enemy3 = (GameObject)Resources.Load("tronco");
             enemy4 = (GameObject)Resources.Load("troncosx");
             enemy5 = (GameObject)Resources.Load("cammello");
             enemy6 = (GameObject)Resources.Load("cammellosx");
@@ -398,7 +398,7 @@ public class EnemyManager : MonoBehaviour
             enemy11 = (GameObject)Resources.Load("cavrosso"); ;
             enemy12 = (GameObject)Resources.Load("cavrossosx");
             enemy13 = (GameObject)Resources.Load("iceberg"); ;
-            enemy14 = (GameObject)Resources.Load("catapultasx");
+            enemy14 = (GameObject)Resources.Load("icebergsx");
             enemy15 = (GameObject)Resources.Load("trampoliereinverno");
             enemy16 = (GameObject)Resources.Load("trampoliereinvernosx");
             spawnTime = 1f;
@@ -630,11 +630,11 @@ public class EnemyManager : MonoBehaviour
     /// <summary>
     /// This is the endless-mode step. The band of inizio.morti chooses the wait and which slot
     /// groups can appear. Each step spawns one foe and then schedules the next step, or aspetta2
-    /// when 20 or more "nemici" exist. fineliv is never read here, so this chain does not stop on
-    /// its own when the level ends.
+    /// when 20 or more "nemici" exist. Like creacav, it stops on entry once fineliv is set.
     /// </summary>
     IEnumerator tempo()
     {
+        if (fineliv) yield break;
         if (inizio.morti <= 8)
         {
             // The first band uses a 1-second pace. Every later band waits 2 seconds.

@@ -72,10 +72,10 @@ public class corvo : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// These checks do not look at morto, so a bird that is already dead pays again on each new
-	/// hit.
+	/// A bird that is already dead (morto) takes no more hits.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col){
+		if(morto) return;
 	
 		if(col.tag=="Wall"){
 		morto=true;

@@ -78,10 +78,11 @@ if (!morto) {
 	
 	
 	/// <summary>
-	/// Each death branch adds 10 money and sets morto, which stops the flight and lets gravity take
-	/// over.
+	/// Each death branch adds 10 money and sets morto, which stops the flight, lets gravity take
+	/// over and ends the hits.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D col) {
+        if (morto) return;
     
         if (col.tag== "Wall") {
         morto=true;

@@ -8,6 +8,7 @@ public class principessa : MonoBehaviour {
     public bool destra;
     public GameObject sangue;
     public GameObject gcuore;
+    bool morto;
     
     void Start () {
 		AudioController.Play ("principessa");
@@ -28,7 +29,7 @@ public class principessa : MonoBehaviour {
             void OnTriggerEnter2D(Collider2D col)
             {
         // Several of these checks can match the same collider (a "palla" by name and by tag), so
-        // attivamorto may be started more than once for one hit.
+        // attivamorto may be started more than once for one hit; morto lets only the first run.
         if (col.name == "gambasx") {
             GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
             GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (200, 600));
@@ -119,14 +120,15 @@ public class principessa : MonoBehaviour {
 	/// The 0.02 s delay lets the forces applied above act briefly before the object is destroyed.
 	/// </summary>
 	IEnumerator attivamorto() {
+        if (morto) yield break;
+        morto = true;
         AudioController.Stop("principessa");
 		yield return new WaitForSeconds (0.02f);
         // The result of "as Rigidbody2D" on a GameObject clone is null; only the instantiation
         // matters here.
         Rigidbody2D soldimorte= Instantiate((Object)gcuore,new Vector2 (transform.position.x , transform.position.y ), Quaternion.Euler (new Vector3(0,0,0)))as Rigidbody2D;
 		AudioController.Play ("spiaccicato");
-		// Overwrites the sangue field with the clone, so a second run would instantiate the clone
-		// rather than the prefab.
+		// Overwrites the sangue field with the clone.
 		sangue=Instantiate(sangue,new Vector2 (transform.position.x , transform.position.y -1), Quaternion.Euler (new Vector3(0,0,0)))as GameObject;
 		// Killing the princess resets the giant's energy to its starting value.
 		gioco.energia = inizio.energiagigante;

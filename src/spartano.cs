@@ -71,10 +71,10 @@ public class spartano : MonoBehaviour {
 			}
 		}else{
 			if(corri == false && attaccasalta == true){
-				// The uno flag is set at the end of salta, so later frames with attaccasalta still
+				// The uno flag is set as salta starts, so later frames with attaccasalta still
 				// true don't start another jump.
 				if(uno == false){
-				StartCoroutine("salta");
+				uno = true; StartCoroutine("salta");
 				}
 			}else{
 				if(attaccasalta == false && attaccaspada == false){

@@ -92,10 +92,11 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
         else if (corri == false && attaccasalta == true)
         {
 
-                // uno is set only at the end of salta and nothing here clears it, so the jump
-                // fires at most once per soldier.
+                // uno is set as salta starts and nothing here clears it, so the jump fires at
+                // most once per soldier.
                 if (uno == false)
                 {
+                    uno = true;
                     StartCoroutine("salta");
                 }
 

@@ -161,9 +161,7 @@ public class FoeTests
     {
         var host = TestKit.Start(scene);
         Random.InitState(3);
-        GameObject foe = null;
-        if (scene == "vuoto") foe = Spawn(prefab, 10);
-        else Networking.Instantiate((GameObject)Resources.Load(prefab), NetworkReceivers.AllBuffered, made => foe = made.gameObject);
+        var foe = Foe(scene, prefab);
         host.Run(0.1f);
         foe.SendMessage(method);
         foe.SendMessage(method);
@@ -174,6 +172,30 @@ public class FoeTests
         if (pause) Assert.Equal(x, foe.transform.position.x);
         host.Run(16f);
         if (attack != null) Assert.Single(triggers, attack);
+    }
+
+    /// <summary>A foe of the scene: in the match scene the networked one, made as the squad makes it.</summary>
+    static GameObject Foe(string scene, string prefab)
+    {
+        if (scene == "vuoto") return Spawn(prefab, 10);
+        GameObject foe = null;
+        Networking.Instantiate((GameObject)Resources.Load(prefab), NetworkReceivers.AllBuffered, made => foe = made.gameObject);
+        return foe;
+    }
+
+    [Theory]
+    [InlineData("vuoto")]
+    [InlineData("netgioco")]
+    public void SpartanLeapsOnceForAJumpAttack(string scene)
+    {
+        var host = TestKit.Start(scene);
+        var foe = Foe(scene, "spartano");
+        host.Run(0.1f);
+        var script = foe.GetComponent(scene == "vuoto" ? typeof(spartano) : typeof(spartanonet));
+        script.GetType().GetField("corri").SetValue(script, false);
+        script.GetType().GetField("attaccasalta").SetValue(script, true);
+        host.Run(0.5f);
+        Assert.Single(TestKit.Log, "Sound: play sparta");
     }
 
     /// <summary>The velocities of the shots launched so far; the shots are cleared.</summary>
@@ -257,6 +279,8 @@ public class FoeTests
         Assert.Equal(6f, crow.GetComponent<Rigidbody2D>().gravityScale);
         Assert.NotNull(GameObject.Find("gsoldimorte(Clone)"));
         Assert.NotNull(GameObject.Find("sangue(Clone)"));
+        Touch(crow, "manopiegatadx");
+        Assert.Equal(10, inizio.soldi);
         host.Run(33f);
         Assert.False(crowsx);
     }
@@ -276,6 +300,11 @@ public class FoeTests
         Assert.Equal(150f, gioco.energia);
         Assert.NotNull(GameObject.Find("gcuore(Clone)"));
         Assert.Equal(0, inizio.soldi);
+
+        // A ball matches two of her checks: she still dies once.
+        Touch(Spawn("principessa", 10), "palla", "palla");
+        host.Run(0.1f);
+        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "gcuore(Clone)"));
     }
 
     [Fact]
