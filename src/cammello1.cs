@@ -47,16 +47,16 @@ public class cammello1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Movement is a fixed step per frame, not scaled by Time.deltaTime, so speed follows frame
-		// rate: at 0.13 and 60 fps that is about 7.8 units a second.
+		// Movement is scaled by Time.deltaTime, velocita being the step of a 60 fps frame: at 0.13
+		// that is about 7.8 units a second at any frame rate.
 		if (corri) {
 			// destra set means the unit walks toward negative x.
 			if (destra) {
-				transform.position = new Vector2 (transform.position.x - velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
 				anim.SetTrigger ("cammina");
 
 			} else if (!destra) {
-				transform.position = new Vector2 (transform.position.x + velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 				anim.SetTrigger ("cammina");
 
 			}

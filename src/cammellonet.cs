@@ -36,7 +36,7 @@ public class cammellonet :  NetworkedMonoBehavior
 	{		
 		
 		if (net == false) {
-			// Speed is per frame, not per second. Random.Range with floats includes both ends, so
+			// Speed is per 60 fps frame. Random.Range with floats includes both ends, so
 			// the speed falls within 0.04..0.13 by default.
 			velocita = Random.Range(0.04f,velocita);
 		} 
@@ -67,12 +67,12 @@ public class cammellonet :  NetworkedMonoBehavior
 			if (destra == true)
 			{
 				// destra true moves left on screen, the reverse of the name.
-				transform.position = new Vector2(transform.position.x-velocita,transform.position.y);
+				transform.position = new Vector2(transform.position.x-velocita * 60 * Time.deltaTime,transform.position.y);
 				anim.SetTrigger("cammina");
 			}	
 			else if (destra == false)
 			{			
-				transform.position = new Vector2(transform.position.x+velocita,transform.position.y);
+				transform.position = new Vector2(transform.position.x+velocita * 60 * Time.deltaTime,transform.position.y);
 				anim.SetTrigger("cammina");
 			}
 		}

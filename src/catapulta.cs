@@ -25,7 +25,7 @@ public class catapulta : MonoBehaviour {
 	public GameObject colliderdrago;
 	public bool destra;
 	void Awake () {
-		// The field initializer is overridden here, so every catapult moves at 0.03 per frame.
+		// The field initializer is overridden here, so every catapult moves at 0.03 per 60 fps frame.
 		velocita = 0.03f;
 		corri = true;
 		anim = GetComponent<Animator>();
@@ -40,10 +40,10 @@ public class catapulta : MonoBehaviour {
 	void Update () {
 		if (corri) {
 			if (destra) {
-				transform.position = new Vector2 (transform.position.x - velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
 
 			} else if (!destra) {
-				transform.position = new Vector2 (transform.position.x + velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 
 			}
 		}

@@ -32,8 +32,8 @@ public class catapultanet : NetworkedMonoBehavior
 	
 	
 	void Awake(){
-		// Overrides the 0.12 field initializer, so the catapult always walks 0.03 units per frame;
-		// movement is per frame, not per second, so speed scales with frame rate.
+		// Overrides the 0.12 field initializer, so the catapult always walks 0.03 units per 60 fps
+		// frame; movement is scaled by Time.deltaTime, so speed does not follow the frame rate.
 		velocita = 0.03f;
 		corri =  true;
 		anim = GetComponent<Animator>();
@@ -67,10 +67,10 @@ public class catapultanet : NetworkedMonoBehavior
 	
 	// destra true means the unit faces and walks toward negative x; the same flag flips knockback
 	// and firing direction below.
-	transform.position = new Vector2((transform.position.x - velocita), transform.position.y);
+	transform.position = new Vector2((transform.position.x - velocita * 60 * Time.deltaTime), transform.position.y);
 	}
 	if(destra == false){
-	transform.position = new Vector2((transform.position.x + velocita), transform.position.y);
+	transform.position = new Vector2((transform.position.x + velocita * 60 * Time.deltaTime), transform.position.y);
 	
 	
 	}

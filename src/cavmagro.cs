@@ -15,8 +15,7 @@ public class cavmagro : MonoBehaviour
     private bool nudist;
     public int soldiuccisione = 10;
     /// <summary>
-    /// Units per frame, not per second, so the real speed depends on frame rate; Awake overwrites
-    /// this value.
+    /// Units per 60 fps frame; Update scales it by Time.deltaTime. Awake overwrites this value.
     /// </summary>
     private float velocita = 0.17f;
     public int energia = 300;
@@ -46,7 +45,7 @@ public class cavmagro : MonoBehaviour
     {
         if (!net){
         // Random.Range with floats includes both ends, so each soldier walks between 0.13 and 0.21
-        // per frame.
+        // per 60 fps frame.
         velocita = Random.Range(0.13f, 0.21f);
        } else {
            velocita=0.2f;
@@ -71,12 +70,12 @@ public class cavmagro : MonoBehaviour
         {
             if (corri)
             {
-                transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
             }
         } else if (!destra) {
             if (corri)
             {
-                transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
             }
         }
         // This check runs every frame until the object is destroyed; morte1 guards with uno so

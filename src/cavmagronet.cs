@@ -35,7 +35,7 @@ public class cavmagronet : NetworkedMonoBehavior
 	void Awake(){
 	if(!net)
 	{
-	// Offline speed is 0.11 to 0.19 units per frame; online a fixed 0.20 keeps positions the same
+	// Offline speed is 0.11 to 0.19 units per 60 fps frame; online a fixed 0.20 keeps positions the same
 	// on every peer.
 	velocita = Random.Range(0.11f,0.19f);
 	}
@@ -71,13 +71,13 @@ public class cavmagronet : NetworkedMonoBehavior
 	
 	if(destra == true){
 		if(corri == true){
-	transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+	transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
 		}
 	}
 	
 	else
 		if(destra == false && corri ==true){
-		transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+		transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 		}
 		
 	if (energia <= 0 || gioco.vittoria)

@@ -29,7 +29,7 @@ public class contadino : MonoBehaviour {
 	void Awake(){
 		if(!net){
 		// Random.Range with floats is inclusive, so the inspector value is the top speed: 0.18
-		// gives a speed between 0.1 and 0.18 units per frame.
+		// gives a speed between 0.1 and 0.18 units per 60 fps frame.
 		velocita=Random.Range(0.1f,velocita);}else{
 			// With net set, every random value here is fixed, so each copy of this attacker moves
 			// and reacts the same way.
@@ -46,15 +46,15 @@ public class contadino : MonoBehaviour {
  
 	// Update is called once per frame
 	void Update () {
-		// destra means moving left, toward decreasing x; movement is per frame, so speed depends
-		// on frame rate.
+		// destra means moving left, toward decreasing x; movement is scaled by Time.deltaTime, so
+		// speed does not depend on frame rate.
 		if(destra){
 	if(corri){
-				transform.position= new Vector2(transform.position.x - velocita , transform.position.y);}
+				transform.position= new Vector2(transform.position.x - velocita * 60 * Time.deltaTime , transform.position.y);}
 		}
 		else if(!destra){
 				 if(corri){
-		transform.position= new Vector2(transform.position.x + velocita , transform.position.y);
+		transform.position= new Vector2(transform.position.x + velocita * 60 * Time.deltaTime , transform.position.y);
 		}
 		}
 		

@@ -53,18 +53,18 @@ public bool net;
 	// Update is called once per frame
 	void Update () {
 
-       // Movement is a fixed step per frame, not scaled by Time.deltaTime, so walking speed
-       // follows the frame rate. With destra set the enemy walks toward negative x.
+       // Movement is scaled by Time.deltaTime, so walking speed does not follow the frame rate.
+       // With destra set the enemy walks toward negative x.
        if (destra) {
      if (corri) {
-      transform.position = new Vector2 (transform.position.x-velocita, transform.position.y);
+      transform.position = new Vector2 (transform.position.x-velocita * 60 * Time.deltaTime, transform.position.y);
     }
         }
     
   else
     if (!destra) {
     	if (corri) {
-      transform.position = new Vector2 (transform.position.x+velocita, transform.position.y);
+      transform.position = new Vector2 (transform.position.x+velocita * 60 * Time.deltaTime, transform.position.y);
     }
   }
     

@@ -31,10 +31,10 @@ public class corvo : MonoBehaviour {
 		if(!morto){
 		if(destra){
 				
-		transform.position= new Vector2(transform.position.x - velocita , 486f);
+		transform.position= new Vector2(transform.position.x - velocita * 60 * Time.deltaTime , 486f);
 		
 		}else if(!destra){
-		transform.position= new Vector2(transform.position.x + velocita ,486f);
+		transform.position= new Vector2(transform.position.x + velocita * 60 * Time.deltaTime ,486f);
 			
 		}
 		}else{

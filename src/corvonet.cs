@@ -32,10 +32,10 @@ private bool morto;
 // While alive, y is pinned to 486 every frame. Once dead, gravity 6 makes it fall.
 if (!morto) {
      if (destra) {
-      transform.position = new Vector2 (transform.position.x - velocita, 486);
+      transform.position = new Vector2 (transform.position.x - velocita * 60 * Time.deltaTime, 486);
       }
     else if(!destra){
-       transform.position = new Vector2 (transform.position.x + velocita, 486);
+       transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, 486);
     }
    }
    

@@ -88,20 +88,20 @@ public class enemy : MonoBehaviour
     void Update ()
     {
 
-        // Movement is a fixed step per frame, not scaled by Time.deltaTime, so actual speed
-        // depends on frame rate. When destra is true the enemy walks toward negative x.
+        // Movement is scaled by Time.deltaTime, so actual speed does not depend on frame rate.
+        // When destra is true the enemy walks toward negative x.
         if (destra)
         {
             if (corri)
             {
-                transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
             }
         }
         else if (!destra)
         {
             if (corri)
             {
-                transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
             }
         }
 

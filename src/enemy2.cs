@@ -70,17 +70,17 @@ public class enemy2 : MonoBehaviour
     void Update ()
     {
 
-        // Moves a fixed amount each frame. When destra is true it moves toward negative x,
-        // matching the enemy class.
+        // Moves velocita per 60 fps frame, scaled by Time.deltaTime. When destra is true it moves
+        // toward negative x, matching the enemy class.
         if (corri)
         {
             if (destra)
             {
-                transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
             }
             else if (!destra)
             {
-                transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+                transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
             }
 
         }

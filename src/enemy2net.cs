@@ -48,17 +48,17 @@ void Start () {
 }
 
 /// <summary>
-/// Movement is per frame, not per second, so the distance covered depends on frame rate: at 0.16
-/// units per frame and 60 fps the soldier covers about 9.6 units a second.
+/// Movement is scaled by Time.deltaTime, so the distance covered does not depend on frame rate:
+/// at 0.16 units per 60 fps frame the soldier covers about 9.6 units a second.
 /// </summary>
 void Update () {
 	//velocit√†
 	if(corri==true){
 		// destra true walks toward negative x (left); destra false walks toward positive x.
 		if(destra==true){
-			transform.position = new Vector2(transform.position.x-velocita, transform.position.y); 
+			transform.position = new Vector2(transform.position.x-velocita * 60 * Time.deltaTime, transform.position.y); 
 		} else if(destra==false){
-			transform.position = new Vector2(transform.position.x+velocita, transform.position.y); 
+			transform.position = new Vector2(transform.position.x+velocita * 60 * Time.deltaTime, transform.position.y); 
 		}
 	} 
    

@@ -72,13 +72,13 @@ public class enemy3 : MonoBehaviour {
 		if(destra == true){
 			if(corri == true){
 			
-				transform.position = new Vector2 (transform.position.x + -velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x + -velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}else if (destra == false){
 			
 			if(corri == true){
 			
-				transform.position = new Vector2 (transform.position.x + velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}
 		

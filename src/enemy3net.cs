@@ -49,16 +49,16 @@ void Start () {
 
 void Update () {
 		
-		// Movement is per frame, so speed depends on frame rate: 0.15 units per frame at 60 fps is
-		// about 9 units a second.
+		// Movement is scaled by Time.deltaTime: 0.15 units per 60 fps frame is about 9 units a
+		// second at any frame rate.
 		if(destra==true){
 			if(corri==true){
-				transform.position = new Vector2(transform.position.x-velocita, transform.position.y); 
+				transform.position = new Vector2(transform.position.x-velocita * 60 * Time.deltaTime, transform.position.y); 
 			}
 		}  
 		if(destra==false){
 			if(corri==true){
-				transform.position = new Vector2(transform.position.x+velocita, transform.position.y); 
+				transform.position = new Vector2(transform.position.x+velocita * 60 * Time.deltaTime, transform.position.y); 
 			}
 		}
 	

@@ -69,17 +69,17 @@ public class enemynet : BeardedManStudios.Network.NetworkedMonoBehavior
 	// Update is called once per frame
 	void Update()
 	{
-		// Movement is a fixed step per frame, not scaled by time, so the speed depends on frame
-		// rate. When destra is true the knight walks toward smaller x.
+		// Movement is scaled by Time.deltaTime, so the speed does not depend on frame rate. When
+		// destra is true the knight walks toward smaller x.
 		if (destra)
 		{
 			if (corri)
-			transform.position=new Vector2(transform.position.x-velocita,transform.position.y);
+			transform.position=new Vector2(transform.position.x-velocita * 60 * Time.deltaTime,transform.position.y);
 		}
 		else if (!destra)
 		{
 			if (corri)
-			transform.position=new Vector2(transform.position.x+velocita,transform.position.y);
+			transform.position=new Vector2(transform.position.x+velocita * 60 * Time.deltaTime,transform.position.y);
 
 
 		}

@@ -19,15 +19,15 @@ public class pallaneve: MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // When destra is true, the ball moves toward negative x. The step is applied once per
-        // frame without deltaTime, so its speed depends on the frame rate.
+        // When destra is true, the ball moves toward negative x. The step is scaled by deltaTime,
+        // so its speed does not depend on the frame rate.
         if (destra)
         {
-            transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+            transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
         }
         else if (!destra)
         {
-            transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+            transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 
         }
 	}

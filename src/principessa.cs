@@ -16,13 +16,13 @@ public class principessa : MonoBehaviour {
     
     // Update is called once per frame
    void Update () {
-        // Movement is a fixed 0.13 units per frame, so speed depends on frame rate; destra true
+        // Movement is 0.13 units per 60 fps frame, scaled by Time.deltaTime; destra true
         // means moving toward negative x.
         if (destra == true) {
 
-            transform.position = new Vector2(transform.position.x - 0.13f, transform.position.y);
+            transform.position = new Vector2(transform.position.x - 0.13f * 60 * Time.deltaTime, transform.position.y);
         }else if(destra==false){
-        transform.position = new Vector2(transform.position.x + 0.13f, transform.position.y);
+        transform.position = new Vector2(transform.position.x + 0.13f * 60 * Time.deltaTime, transform.position.y);
         }
         }
 

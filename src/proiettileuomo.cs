@@ -32,10 +32,10 @@ public class proiettileuomo : MonoBehaviour {
         if (attacca == false) {
         if (destra == true) {
             anim.SetTrigger ("cammina");
-            transform.position = new Vector2(transform.position.x - velocita, transform.position.y);
+            transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
         }else if(destra==false){
             anim.SetTrigger ("cammina");
-        transform.position = new Vector2(transform.position.x + velocita, transform.position.y);
+        transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
         }
         } else {
             // Called every frame while attacking, so a new OnExplode coroutine starts each frame;

@@ -59,13 +59,13 @@ public class spartano : MonoBehaviour {
 	void Update () {
 		if (corri == true) {
 			if(destra){
-				// Movement is per frame, not per second. At 0.13 units and 60 fps the soldier
+				// Movement is scaled by Time.deltaTime. At 0.13 units per 60 fps frame the soldier
 				// covers about 7.8 units a second. When destra is true it moves toward negative x.
-				gameObject.transform.position = new Vector2(transform.position.x - velocita,transform.position.y);
+				gameObject.transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime,transform.position.y);
 				anim.SetTrigger("cammina");
 			}else{
 				if(!destra){
-					gameObject.transform.position = new Vector2(transform.position.x + velocita,transform.position.y);
+					gameObject.transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime,transform.position.y);
 					anim.SetTrigger("cammina");
 				}
 			}

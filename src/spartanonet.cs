@@ -73,19 +73,19 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
     // Update is called once per frame
     void Update()
     {
-        // Movement is a fixed step per frame, not scaled by time. At 0.16 per frame the soldier
-        // covers 9.6 units per second at 60 fps and twice that at 120 fps.
+        // Movement is scaled by Time.deltaTime. At 0.16 per 60 fps frame the soldier covers 9.6
+        // units per second at any frame rate.
         if (corri == true)
         {
             // When destra is true the soldier moves toward negative x.
             if (destra == true)
             {
-                transform.position = new Vector2(transform.position.x - (velocita), transform.position.y);
+                transform.position = new Vector2(transform.position.x - (velocita * 60 * Time.deltaTime), transform.position.y);
                 anim.SetTrigger("cammina");
             }
             else if (destra == false)
             {
-                transform.position = new Vector2(transform.position.x + (velocita), transform.position.y);
+                transform.position = new Vector2(transform.position.x + (velocita * 60 * Time.deltaTime), transform.position.y);
                 anim.SetTrigger("cammina");
             }
         }

@@ -55,13 +55,13 @@ public class trampoliere : MonoBehaviour {
 	void Update () {
 		if(destra){
 			if(corri){
-				// Movement is a fixed step per frame, not scaled by time, so real speed follows
-				// the frame rate: at 60 frames and 0.15 that is 9 units a second.
-				transform.position = new Vector2(transform.position.x-velocita, transform.position.y);
+				// Movement is scaled by Time.deltaTime, so real speed does not follow the frame
+				// rate: at 0.15 per 60 fps frame that is 9 units a second.
+				transform.position = new Vector2(transform.position.x-velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}else if(!destra){
 			if(corri){
-				transform.position = new Vector2(transform.position.x+velocita, transform.position.y);
+				transform.position = new Vector2(transform.position.x+velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}
 

@@ -57,12 +57,12 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
 			{
 				if(corri)
 				{
-					transform.position = new Vector2(transform.position.x - velocita, transform.position.y);    
+					transform.position = new Vector2(transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);    
 				}
 			}
 			else if (!destra && corri)
 			{
-				transform.position = new Vector2(transform.position.x + velocita, transform.position.y);   
+				transform.position = new Vector2(transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);   
 			}
 			
         //se il sue livello energetico è sotto lo zero muore

@@ -30,7 +30,7 @@ public class tronco : MonoBehaviour {
 
 
     /// <summary>
-    /// velocita is moved every frame with no deltaTime, so walking speed depends on frame rate.
+    /// velocita is a 60 fps frame's step, scaled by deltaTime, so speed ignores the frame rate.
     /// Online soldiers (net) all use 0.15, while offline ones get a random 0.06 to 0.09 so a group
     /// spreads out.
     /// </summary>
@@ -62,15 +62,15 @@ public class tronco : MonoBehaviour {
 		// With destra set, the soldier walks toward lower x. Otherwise it walks toward higher x.
 		if (destra) {
 			if (corri == true) {
-				transform.position = new Vector2 (transform.position.x - velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		} else if (destra == false && corri == true) {
-			transform.position = new Vector2 (transform.position.x + velocita, transform.position.y);
+			transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 		}
 
 	
 		if (nudist) {
-			transform.position = new Vector2 (transform.position.x + (velocita * 2), transform.position.y);
+			transform.position = new Vector2 (transform.position.x + (velocita * 60 * Time.deltaTime * 2), transform.position.y);
 			corri=false;
 		}	
 

@@ -61,21 +61,21 @@ public class tronconet : NetworkedMonoBehavior {
 
 	// Update is called once per frame
 	void Update(){
-		// Moves by velocita per frame, not per second, so the real speed depends on the frame
-		// rate.
+		// Moves by velocita per 60 fps frame, scaled by Time.deltaTime, so the real speed does not
+		// depend on the frame rate.
 		if (destra) {
 			if (corri) {
-				transform.position = new Vector2 (transform.position.x - velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x - velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}
 		else if (!destra) {
 			if (corri) {
-				transform.position = new Vector2 (transform.position.x + velocita, transform.position.y);
+				transform.position = new Vector2 (transform.position.x + velocita * 60 * Time.deltaTime, transform.position.y);
 			}
 		}
 
 		if (nudist) {
-			transform.position = new Vector2 (transform.position.x + velocita*2 , transform.position.y);
+			transform.position = new Vector2 (transform.position.x + velocita*2 * 60 * Time.deltaTime , transform.position.y);
 			corri = false;
 		}
 

@@ -55,6 +55,12 @@ public class FoeTests
         host.Run(40f);
         Assert.True(right.transform.position.x < 9f && left.transform.position.x > -9f);
         Assert.Equal(hops, right.GetComponent<Rigidbody2D>().velocity.y > 0f);
+        // Half a second of frames twice as long walks as far.
+        float x = right.transform.position.x;
+        host.Run(0.5f);
+        float walked = x - right.transform.position.x;
+        for (int frame = 0; frame < 15; frame++) Engine.Step(1 / 30f);
+        Assert.Equal(walked, x - walked - right.transform.position.x, 2);
 
         int energy = Energy(right, prefab);
         Touch(right, blow);

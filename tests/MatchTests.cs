@@ -198,6 +198,9 @@ public class MatchTests
         Assert.Equal("nemici", foe.tag);
         host.Run(0.5f);
         Assert.Equal(22 - 30 * speed, foe.transform.position.x, 3);
+        // On a peer with frames twice as long it walks as far.
+        for (int frame = 0; frame < 15; frame++) Engine.Step(1 / 30f);
+        Assert.Equal(22 - 60 * speed, foe.transform.position.x, 3);
 
         host.Execute("hit " + foe.GetType().Name + " confine");
         // Frames of uneven length, as on a device: the death's 0.02 s wait ends in a long one.
