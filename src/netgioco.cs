@@ -638,10 +638,7 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 	/// or minimum: coins and counters at least 0, energy at least 100, price at least 500.
 	/// </summary>
 	public void caricadati(){
-		bool runa;
-		
-		runa = PlayerPrefs.HasKey ("soldi");
-		if (runa == true) {
+		if (PlayerPrefs.HasKey ("soldi")) {
 			inizio.soldi = PlayerPrefs.GetInt ("soldi");
 			if (inizio.soldi < 0) {
 				PlayerPrefs.SetInt ("soldi", 0);
@@ -650,19 +647,13 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 			PlayerPrefs.SetInt ("soldi", 0);
 		}
 
-		bool runad;
-		
-		runad = PlayerPrefs.HasKey ("scudoattivo");
-		if (runad == true) {
+		if (PlayerPrefs.HasKey ("scudoattivo")) {
 			inizio.scudoattivo = PlayerPrefs.GetInt ("scudoattivo") == 1;
 		} else {
 			PlayerPrefs.SetInt ("scudoattivo", inizio.scudoattivo? 1:0);
 		}
 
-		bool runaa;
-		
-		runaa = PlayerPrefs.HasKey ("mortitotali");
-		if (runaa == true) {
+		if (PlayerPrefs.HasKey ("mortitotali")) {
 			inizio.mortitotali=PlayerPrefs.GetInt ("mortitotali");
 			if (inizio.mortitotali < 0) {
 				PlayerPrefs.SetInt ("mortitotali", 0);
@@ -672,10 +663,7 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 		}
 
 
-		bool rund;
-		
-		rund = PlayerPrefs.HasKey ("numvolteenergia");
-		if (rund == true) {
+		if (PlayerPrefs.HasKey ("numvolteenergia")) {
 			inizio.numvolteenergia=PlayerPrefs.GetInt ("numvolteenergia");
 			if (inizio.numvolteenergia < 0) {
 				PlayerPrefs.SetInt ("numvolteenergia", 0);
@@ -684,10 +672,7 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 			PlayerPrefs.SetInt ("numvolteenergia", 0);
 		}
 
-		bool run;
-
-		run = PlayerPrefs.HasKey ("energiagigante");
-		if (run == true) {
+		if (PlayerPrefs.HasKey ("energiagigante")) {
 			inizio.energiagigante=PlayerPrefs.GetInt ("energiagigante");
 			if (inizio.energiagigante< 100) {
 				PlayerPrefs.SetInt ("energiagigante", 100);
@@ -696,10 +681,7 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 			PlayerPrefs.SetInt ("energiagigante", inizio.energiagigante);
 		}
 
-		bool runr;
-
-		runr = PlayerPrefs.HasKey ("prezzoenergia");
-		if (runr == true) {
+		if (PlayerPrefs.HasKey ("prezzoenergia")) {
 			inizio.prezzoenergia=PlayerPrefs.GetInt ("prezzoenergia");
 			if (inizio.prezzoenergia<500) {
 				PlayerPrefs.SetInt ("prezzoenergia", 500);
@@ -714,14 +696,10 @@ public class netgioco :BeardedManStudios.Network.NetworkedMonoBehavior{
 		inizio.scarponi = (inizio.piedi) System.Enum.Parse (typeof (inizio.piedi), PlayerPrefs.GetString ("scarponi"));
 		}
 
-		bool runav;
-
-		runav = PlayerPrefs.HasKey ("armacentrale");
-		if (runav == true) {
+		if (PlayerPrefs.HasKey ("armacentrale")) {
 			inizio.armacent = (inizio.armacentrale) System.Enum.Parse (typeof (inizio.armacentrale), PlayerPrefs.GetString ("armacentrale"));
 		} else {
-			string palla = "palla";
-			PlayerPrefs.SetString ("armacentrale", palla);
+			PlayerPrefs.SetString ("armacentrale", "palla");
 		}
 	}
 	public void attivacollisore(){
