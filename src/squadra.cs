@@ -255,8 +255,7 @@ public class squadra : MonoBehaviour {
         {
             // Default for slot one. The five defaults together are the cheapest starting squad,
             // costing 10, 15, 20, 25 and 30.
-            string d = "corvo";
-            PlayerPrefs.SetString("uno", d);
+            PlayerPrefs.SetString("uno", "corvo");
             uno =PlayerPrefs.GetString("uno") ;
         }
 
@@ -268,8 +267,7 @@ public class squadra : MonoBehaviour {
         }
         else
         {
-            string d = "contadino";
-            PlayerPrefs.SetString("due", d);
+            PlayerPrefs.SetString("due", "contadino");
             due = PlayerPrefs.GetString("due");
         }
 
@@ -281,8 +279,7 @@ public class squadra : MonoBehaviour {
         }
         else
         {
-            string d = "contadino2";
-            PlayerPrefs.SetString("tre", d);
+            PlayerPrefs.SetString("tre", "contadino2");
             tre = PlayerPrefs.GetString("tre");
         }
 
@@ -294,8 +291,7 @@ public class squadra : MonoBehaviour {
         }
         else
         {
-            string d = "cavmagro";
-            PlayerPrefs.SetString("quattro", d);
+            PlayerPrefs.SetString("quattro", "cavmagro");
             quattro = PlayerPrefs.GetString("quattro");
         }
 
@@ -309,8 +305,7 @@ public class squadra : MonoBehaviour {
         }
         else
         {
-            string d = "cavlanciaspada";
-            PlayerPrefs.SetString("cinque", d);
+            PlayerPrefs.SetString("cinque", "cavlanciaspada");
             cinque = PlayerPrefs.GetString("cinque");
         }
     }
