@@ -139,20 +139,20 @@ void Update () {
 	void OnTriggerEnter2D (Collider2D col){
 		if(net==false){
 			if(col.tag=="colterra"){
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(70,130)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(70,130)); 
 				if(destra){
-					GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(320,590));
+					GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(320,590));
 				}
 				if(destra==false){
-					GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(320,590));
+					GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(320,590));
 				}
 				// Ground hits cost a flat 5 energy, so a fresh soldier with 300 energy needs 60 of
 				// them.
 				energia=energia - 5;
 			}
 			if(col.name=="gambasx"){
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(100,200)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(100,200));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(100,200)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(100,200));
 				// The pain sound only plays while the soldier still has energy; a roll of 2 out of
 				// 0 to 2 plays nothing, so one kick in three is silent apart from the knock.
 				if(energia >= 1)
@@ -167,8 +167,8 @@ void Update () {
                 energia =  energia - inizio.potenzascarpe;
 			}
             if (col.name == "gambadx") {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(100,200)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(100,200));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(100,200)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(100,200));
 				if(energia>=1)
                 {
                     int random = UnityEngine.Random.Range(0, 3);
@@ -181,8 +181,8 @@ void Update () {
                 energia =  energia - inizio.potenzascarpe;
 			}
 			if (col.name=="palla" && destra==false) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(500,800));
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
                     if (random == 0)
@@ -195,8 +195,8 @@ void Update () {
                 energia =  energia - inizio.potenzacentrale;
 			}
             if (col.name=="palla" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
                     if (random == 0)
@@ -209,14 +209,14 @@ void Update () {
                 energia =  energia - inizio.potenzacentrale;
 			}
 			if (col.tag=="palla" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				AudioController.Play("Knock");
 				energia =  energia - inizio.potenzacentrale;
 			}
 			if (col.tag=="roccia" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				AudioController.Play("Knock");
 				energia =  energia - inizio.potenzacentrale;
 			}
