@@ -147,19 +147,19 @@ void Update () {
     void OnTriggerEnter2D (Collider2D col){
 		if(net==false){
 			if(col.tag=="colterra"){
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(70,130)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(70,130)); 
 				if(destra){
-					GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(420,580));
+					GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(420,580));
 				}
 				if(destra==false){
-					GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(420,580));
+					GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(420,580));
 				}
 				// 5 energy per ground hit, so about 60 hits kill a soldier with 300 energy.
 				energia=energia - 5;
 			}
 			if(col.name=="gambasx"){
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(100,200)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(100,400));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(100,200)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(100,400));
 				// The yell is skipped once energy is gone, and one roll in three plays nothing.
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
@@ -172,8 +172,8 @@ void Update () {
                 energia =  energia - inizio.potenzascarpe;
 			}
             if (col.name == "gambadx") {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(100,200)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(100,400));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(100,200)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(100,400));
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
                     if (random == 0)
@@ -185,8 +185,8 @@ void Update () {
                 energia =  energia - inizio.potenzascarpe;
 			}
 			if (col.name=="palla" && destra==false) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.left * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(500,800));
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
                     if (random == 0)
@@ -204,8 +204,8 @@ void Update () {
                 energia =  energia - inizio.potenzacentrale;
 			}
             if (col.name=="palla" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				if(energia>=1){
                     int random = UnityEngine.Random.Range(0, 3);
                     if (random == 0)
@@ -223,14 +223,14 @@ void Update () {
                 energia =  energia - inizio.potenzacentrale;
 			}
 			if (col.tag=="palla" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				AudioController.Play("Knock");
 				energia =  energia - inizio.potenzacentrale;
 			}
 			if (col.tag=="roccia" && destra==true) {
-				GetComponent<Rigidbody2D>().AddForce(Vector3.up * (float) UnityEngine.Random.Range(300,1100)); 
-				GetComponent<Rigidbody2D>().AddForce(Vector3.right * (float) UnityEngine.Random.Range(500,800));
+				GetComponent<Rigidbody2D>().AddForce(Vector3.up * UnityEngine.Random.Range(300,1100)); 
+				GetComponent<Rigidbody2D>().AddForce(Vector3.right * UnityEngine.Random.Range(500,800));
 				AudioController.Play("Knock");
 				energia =  energia - inizio.potenzacentrale;
 			}
