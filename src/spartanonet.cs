@@ -279,12 +279,12 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.left * Random.Range(200, 500));
                 if (energia >= 1)
                 {
-                    int suonpp = Random.Range(0, 3);
-                    if (suonpp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("aaahh");
                     }
-                    else if (suonpp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("aaahh2");
@@ -304,17 +304,17 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.left * Random.Range(500, 800));
                 if (energia >= 1)
                 {
-                    int suonp = Random.Range(0, 3);
-                    if (suonp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("yell_01");
                     }
-                    else if (suonp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("yell_02");
                     }
-                    else if (suonp == 2)
+                    else if (val == 2)
                     {
 
                         AudioController.Play("yell_03");
@@ -332,17 +332,17 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(500, 800));
                 if (energia >= 1)
                 {
-                    int suonp = Random.Range(0, 3);
-                    if (suonp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("yell_01");
                     }
-                    else if (suonp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("yell_02");
                     }
-                    else if (suonp == 2)
+                    else if (val == 2)
                     {
 
                         AudioController.Play("yell_03");
@@ -428,12 +428,12 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.left * 250);
                 if (energia >= 1)
                 {
-                    int suonpp = Random.Range(0, 3);
-                    if (suonpp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("aaahh");
                     }
-                    else if (suonpp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("aaahh2");
@@ -448,17 +448,17 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.left * 550);
                 if (energia >= 1)
                 {
-                    int suonp = Random.Range(0, 3);
-                    if (suonp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("yell_01");
                     }
-                    else if (suonp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("yell_02");
                     }
-                    else if (suonp == 2)
+                    else if (val == 2)
                     {
 
                         AudioController.Play("yell_03");
@@ -473,17 +473,17 @@ public class spartanonet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector3.right * 550);
                 if (energia >= 1)
                 {
-                    int suonp = Random.Range(0, 3);
-                    if (suonp == 0)
+                    int val = Random.Range(0, 3);
+                    if (val == 0)
                     {
                         AudioController.Play("yell_01");
                     }
-                    else if (suonp == 1)
+                    else if (val == 1)
                     {
 
                         AudioController.Play("yell_02");
                     }
-                    else if (suonp == 2)
+                    else if (val == 2)
                     {
 
                         AudioController.Play("yell_03");
