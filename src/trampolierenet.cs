@@ -207,16 +207,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
 					// Range(0, 3) gives 0, 1 or 2, one per sound.
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -231,16 +231,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.right * UnityEngine.Random.Range(500, 800));
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -271,16 +271,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.left * UnityEngine.Random.Range(500, 800));
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -298,16 +298,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.right * UnityEngine.Random.Range(500, 800));
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -331,12 +331,12 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
 					// three is silent.
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("aaahh");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("aaahh2");	 
 						}
@@ -356,12 +356,12 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
             GetComponent<Rigidbody2D>().AddForce(Vector2.right * UnityEngine.Random.Range(1400, 1700));
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("aaahh");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("aaahh2");	 
 						}
@@ -411,16 +411,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.left * 550);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -433,16 +433,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.right * 550);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -473,16 +473,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.left * 550);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -499,16 +499,16 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
                 GetComponent<Rigidbody2D>().AddForce(Vector2.right * 550);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("yell_01");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("yell_02");	 
 						}
-						else if (dargh == 2)
+						else if (val == 2)
 						{
 						 AudioController.Play("yell_03");	
 						}
@@ -528,12 +528,12 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
             GetComponent<Rigidbody2D>().AddForce(Vector2.left * 1500);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("aaahh");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("aaahh2");	 
 						}
@@ -553,12 +553,12 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
             GetComponent<Rigidbody2D>().AddForce(Vector2.right * 1500);
 					if (energia >= 1)
 					{
-					int dargh = UnityEngine.Random.Range(0,3);
-						if (dargh == 0)
+					int val = UnityEngine.Random.Range(0,3);
+						if (val == 0)
 						{
 						 AudioController.Play("aaahh");	
 						}
-						else if (dargh == 1)
+						else if (val == 1)
 						{
 						  AudioController.Play("aaahh2");	 
 						}
