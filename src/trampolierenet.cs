@@ -108,7 +108,7 @@ public class trampolierenet : BeardedManStudios.Network.NetworkedMonoBehavior
     /// <summary>
     /// Entry point for an attack; the delay and the stop are handled in attacco1.
     /// </summary>
-    public void attaccaora() //Start attack Phase 1
+    public void attaccaora()
     {
         if (!attaccando) { attaccando = true; StartCoroutine("attacco1"); }
     }
