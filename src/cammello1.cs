@@ -137,17 +137,17 @@ public class cammello1 : MonoBehaviour {
 			}
 
 
-			// Kick sounds: nume is 0 to 2, so a cry plays two times in three and the third case
+			// Kick sounds: val is 0 to 2, so a cry plays two times in three and the third case
 			// stays silent.
 			if (col.name == "gambasx") {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (200, 500));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -159,11 +159,11 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * Random.Range (200, 500));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -176,14 +176,14 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (300, 1100));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * Random.Range (500, 800));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -193,14 +193,14 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (300, 1100));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (500, 800));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -243,11 +243,11 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 150);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -258,11 +258,11 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 150);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -273,14 +273,14 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 400);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * 600);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -290,14 +290,14 @@ public class cammello1 : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 400);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * 600);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}

@@ -135,11 +135,11 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (200, 600));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -150,11 +150,11 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * Random.Range (200, 600));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -173,14 +173,14 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (300, 1100));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (500, 800));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -192,14 +192,14 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (300, 1100));
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (500, 800));	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -234,11 +234,11 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 150);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -249,11 +249,11 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 150);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.left * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -270,14 +270,14 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 200);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -287,14 +287,14 @@ public class catapulta : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.up * 200);
 				GetComponent<Rigidbody2D> ().AddForce (Vector3.right * 300);	
 				if (energia >= 1) {
-					int nume = Random.Range (0, 3); 
-					if (nume == 0) {
+					int val = Random.Range (0, 3); 
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					}
-					if (nume == 1) {
+					if (val == 1) {
 						AudioController.Play ("yell_02");
 					}
-					if (nume == 2) {
+					if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
