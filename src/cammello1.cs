@@ -331,7 +331,7 @@ public class cammello1 : MonoBehaviour {
 		if (sangue) {
 			// sangue is overwritten with the spawned clone, so the field no longer holds the
 			// prefab afterwards.
-			sangue = (GameObject)Instantiate (sangue, new Vector2 (transform.position.x, transform.position.y - 1), Quaternion.Euler (new Vector3 (0, 0, 0)));
+			sangue = Instantiate (sangue, new Vector2 (transform.position.x, transform.position.y - 1), Quaternion.Euler (new Vector3 (0, 0, 0)));
 		}
 		// The cast to Rigidbody2D from a GameObject prefab gives null; only the spawned objects
 		// matter here.

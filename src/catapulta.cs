@@ -86,10 +86,10 @@ public class catapulta : MonoBehaviour {
 		if (destra) {
 			// With destra the projectile spawns 6 units above the pivot and flies toward negative
 			// x; otherwise it spawns at the pivot.
-			Rigidbody2D bulletInstance = (Rigidbody2D)Instantiate (rocket, new Vector2 (transform.position.x, transform.position.y+6), Quaternion.Euler (new Vector3 (0, 0, 0)));
+			Rigidbody2D bulletInstance = Instantiate (rocket, new Vector2 (transform.position.x, transform.position.y+6), Quaternion.Euler (new Vector3 (0, 0, 0)));
 			bulletInstance.velocity = new Vector2 (-target, 20);
 		} else {
-			Rigidbody2D bulletInstance = (Rigidbody2D)Instantiate (rocket, transform.position, Quaternion.Euler (new Vector3 (0, 0, 0)));
+			Rigidbody2D bulletInstance = Instantiate (rocket, transform.position, Quaternion.Euler (new Vector3 (0, 0, 0)));
 			bulletInstance.velocity = new Vector2 (target, 20);
 		}
 		AudioController.Play ("Lancia");
