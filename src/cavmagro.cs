@@ -400,8 +400,7 @@ public class cavmagro : MonoBehaviour
     IEnumerator OnExplode()
     {
         yield return new WaitForSeconds(0.02f);
-        float rnd = Random.Range(0f, 360f);
-        Quaternion randomRotation = Quaternion.Euler(0f, 0f, rnd);
+        Quaternion randomRotation = Quaternion.Euler(0f, 0f, Random.Range(0f, 360f));
         Instantiate(explosion, transform.position, randomRotation);
     }
     IEnumerator attivamorto()
