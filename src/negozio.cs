@@ -632,9 +632,9 @@ public class negozio : MonoBehaviour {
         }
         else
         {
-            string sfase2 = "Guest";
-            nomegiocatore = sfase2;
-            PlayerPrefs.SetString("nomegiocatore", sfase2);
+            string nome = "Guest";
+            nomegiocatore = nome;
+            PlayerPrefs.SetString("nomegiocatore", nome);
         }
 
 
@@ -853,8 +853,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
-            string sfase = "normali";
-            PlayerPrefs.SetString("scarponi", sfase);
+            PlayerPrefs.SetString("scarponi", "normali");
         }
 
         if (PlayerPrefs.HasKey("armacentrale"))
@@ -863,8 +862,7 @@ public class negozio : MonoBehaviour {
         }
         else
         {
-            string sfase1 = "palla";
-            PlayerPrefs.SetString("armacentrale", sfase1);
+            PlayerPrefs.SetString("armacentrale", "palla");
         }
 
 		if (PlayerPrefs.HasKey("trampoli"))
@@ -984,15 +982,15 @@ public class negozio : MonoBehaviour {
         // to unlocked on each pass, so they end up unlocked.
         for (int i = 0; i <= inizio.levels.LongLength - 1; i++)
         {
-            string sfase = "liv" + i;
+            string liv = "liv" + i;
 
-            if (PlayerPrefs.HasKey(sfase))
+            if (PlayerPrefs.HasKey(liv))
             {
-                PlayerPrefs.SetInt(sfase, 0);
+                PlayerPrefs.SetInt(liv, 0);
             }
             else
             {
-                PlayerPrefs.SetInt(sfase, 0);
+                PlayerPrefs.SetInt(liv, 0);
             }
 
 
