@@ -706,8 +706,7 @@ IEnumerator contosoldi(){
 					inizio.armacent=(inizio.armacentrale)Enum.Parse(typeof(inizio.armacentrale),PlayerPrefs.GetString("armacentrale"));
 				}
 				else{
-					string prova = inizio.armacentrale.palla.ToString();
-					PlayerPrefs.SetString("armacentrale", prova);
+					PlayerPrefs.SetString("armacentrale", inizio.armacentrale.palla.ToString());
 				}
 					
 		}
