@@ -61,8 +61,8 @@ public class torre : MonoBehaviour {
         {
             // The int overload returns 0 to 9. Only 6 to 9 pass the test, so an explosion spawns
             // 10 units up about 40% of the time.
-            int camera = Random.Range(0, 10);
-            if (camera > 5)
+            int puoexpl = Random.Range(0, 10);
+            if (puoexpl > 5)
             {
 
                 Quaternion randomRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(0f, 360f));
