@@ -12,10 +12,9 @@ public Sprite disattivo;
 	// Coins are reset from inizio.soldi whenever a team button starts.
 	soldiclient = inizio.soldi;
 	string tipo = tipocarattere.ToString();
-	bool temp = PlayerPrefs.HasKey(tipo);
 	// A value of 1 under the key named by tipocarattere enables the button. With no key, the
 	// editor state is kept.
-	if(temp)
+	if(PlayerPrefs.HasKey(tipo))
 	{if(PlayerPrefs.GetInt(tipo) == 1)
 		{GetComponent<Image>().sprite = attivo;
 			gameObject.GetComponent<Button>().interactable = true;} 
