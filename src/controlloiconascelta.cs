@@ -35,17 +35,11 @@ public class controlloiconascelta : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		string s1 = "uno";
-		string s2 = "due";
-		string s3 = "tre";
-		string s4 = "quattro";
-		string s5 = "cinque";
-
-		assegna(s1, icona1);
-		assegna(s2, icona2);
-		assegna(s3, icona3);
-		assegna(s4, icona4);
-		assegna(s5, icona5);
+		assegna("uno", icona1);
+		assegna("due", icona2);
+		assegna("tre", icona3);
+		assegna("quattro", icona4);
+		assegna("cinque", icona5);
 
 
 	}
