@@ -222,11 +222,11 @@ public class tronco : MonoBehaviour {
 				// to 2, and 2 plays nothing, so a kick cries 2 times in 3.
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 					
 					
 						AudioController.Play ("aaahh");
-					} else if (val == (int)1) {
+					} else if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -240,11 +240,11 @@ public class tronco : MonoBehaviour {
 				GetComponent<Rigidbody2D>().AddForce(Vector3.left * UnityEngine.Random.Range(200,600));
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 					
 					
 						AudioController.Play ("aaahh");
-					} else if (val == (int)1) {
+					} else if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -275,12 +275,12 @@ public class tronco : MonoBehaviour {
 				if (energia >= 1) {
 					// Unlike kicks, each of the three values plays a yell.
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						AudioController.Play ("yell_01");
-					} else if (val == (int)1) {
+					} else if (val == 1) {
 						AudioController.Play ("yell_02");
 					
-					} else if (val == (int)2) {
+					} else if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -295,12 +295,12 @@ public class tronco : MonoBehaviour {
 				
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						AudioController.Play ("yell_01");
-					}else if (val == (int)1) {
+					}else if (val == 1) {
 						AudioController.Play ("yell_02");
 					
-					} else if (val == (int)2) {
+					} else if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -346,11 +346,11 @@ public class tronco : MonoBehaviour {
 				
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						
 						
 						AudioController.Play ("aaahh");
-					} else if (val == (int)1) {
+					} else if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -364,11 +364,11 @@ public class tronco : MonoBehaviour {
 				GetComponent<Rigidbody2D>().AddForce(Vector3.left * 250);				
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						
 						
 						AudioController.Play ("aaahh");
-					} else if (val == (int)1) {
+					} else if (val == 1) {
 						AudioController.Play ("aaahh2");
 					}
 				}
@@ -395,12 +395,12 @@ public class tronco : MonoBehaviour {
 
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						AudioController.Play ("yell_01");
-					}else if (val == (int)1) {
+					}else if (val == 1) {
 						AudioController.Play ("yell_02");
 						
-					} else if (val == (int)2) {
+					} else if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
@@ -414,12 +414,12 @@ public class tronco : MonoBehaviour {
 				
 				if (energia >= 1) {
 					int val = UnityEngine.Random.Range (0, 3);
-					if (val == (int)0) {
+					if (val == 0) {
 						AudioController.Play ("yell_01");
-					}else if (val == (int)1) {
+					}else if (val == 1) {
 						AudioController.Play ("yell_02");
 						
-					} else if (val == (int)2) {
+					} else if (val == 2) {
 						AudioController.Play ("yell_03");
 					}
 				}
