@@ -175,11 +175,11 @@ public class spartano : MonoBehaviour {
 				if (energia >= 1) {
 					// The integer Random.Range excludes its upper bound, so this gives 0 to 2. A 2
 					// plays no cry, so one hit in three is silent apart from Knock.
-					int suoaa = Random.Range (0, 3);
-					if (suoaa == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					} else {
-						if (suoaa == 1) {
+						if (val == 1) {
 							AudioController.Play ("aaahh2");
 						}
 					}
@@ -193,11 +193,11 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * Random.Range (100, 200));
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.left * Random.Range (200, 500));
 				if (energia >= 1) {
-					int suoaa2 = Random.Range (0, 3);
-					if (suoaa2 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					} else {
-						if (suoaa2 == 1) {
+						if (val == 1) {
 							AudioController.Play ("aaahh2");
 						}
 					}
@@ -216,14 +216,14 @@ public class spartano : MonoBehaviour {
 				if (energia >= 1) {
 					// Values 0 to 2 map onto the three yells, so every ball hit on a living
 					// soldier yells.
-					int suonaa3 = Random.Range (0, 3);
-					if (suonaa3 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					} else {
-						if (suonaa3 == 1) {
+						if (val == 1) {
 							AudioController.Play ("yell_02");
 						} else {
-							if (suonaa3 == 2) {
+							if (val == 2) {
 								AudioController.Play ("yell_03");
 							}
 						}
@@ -236,14 +236,14 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * Random.Range (300, 1100));
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.right * Random.Range (500, 800));
 				if (energia >= 1) {
-					int suonaa3 = Random.Range (0, 3);
-					if (suonaa3 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					} else {
-						if (suonaa3 == 1) {
+						if (val == 1) {
 							AudioController.Play ("yell_02");
 						} else {
-							if (suonaa3 == 2) {
+							if (val == 2) {
 								AudioController.Play ("yell_03");
 							}
 						}
@@ -289,11 +289,11 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * 150f);
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 250f);
 				if (energia >= 1) {
-					int suoaa = Random.Range (0, 3);
-					if (suoaa == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					} else {
-						if (suoaa == 1) {
+						if (val == 1) {
 							AudioController.Play ("aaahh2");
 						}
 					}
@@ -307,11 +307,11 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * 150f);
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.left * 250f);
 				if (energia >= 1) {
-					int suoaa2 = Random.Range (0, 3);
-					if (suoaa2 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("aaahh");
 					} else {
-						if (suoaa2 == 1) {
+						if (val == 1) {
 							AudioController.Play ("aaahh2");
 						}
 					}
@@ -326,14 +326,14 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * 400f);
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.left * 550f);
 				if (energia >= 1) {
-					int suonaa3 = Random.Range (0, 3);
-					if (suonaa3 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					} else {
-						if (suonaa3 == 1) {
+						if (val == 1) {
 							AudioController.Play ("yell_02");
 						} else {
-							if (suonaa3 == 2) {
+							if (val == 2) {
 								AudioController.Play ("yell_03");
 							}
 						}
@@ -347,14 +347,14 @@ public class spartano : MonoBehaviour {
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * 400f);
 				GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 550f);
 				if (energia >= 1) {
-					int suonaa3 = Random.Range (0, 3);
-					if (suonaa3 == 0) {
+					int val = Random.Range (0, 3);
+					if (val == 0) {
 						AudioController.Play ("yell_01");
 					} else {
-						if (suonaa3 == 1) {
+						if (val == 1) {
 							AudioController.Play ("yell_02");
 						} else {
-							if (suonaa3 == 2) {
+							if (val == 2) {
 								AudioController.Play ("yell_03");
 							}
 						}
