@@ -10,7 +10,7 @@ public mostro1 mostro;
 	// Use this for initialization
 	void Start () {
 	
-		BoxCollider2D brigio = GetComponent<BoxCollider2D> ();
+		BoxCollider2D collisore = GetComponent<BoxCollider2D> ();
 	}
 	
 	// Update is called once per frame
