@@ -110,18 +110,18 @@ public class mostro1 : MonoBehaviour {
 	void animazioni(){
 		if(energia>0){
 			
-			int val1 = UnityEngine.Random.Range(0,4);
-			if(val1==0){
+			int val = UnityEngine.Random.Range(0,4);
+			if(val==0){
 					
 				anim.SetTrigger ("attaccarup");
 			}
-			else if(val1==1){
+			else if(val==1){
 				anim.SetTrigger ("attaccalup");
 			}
-			else if(val1==2){
+			else if(val==2){
 				anim.SetTrigger ("attaccaldown");
 			}
-			else if(val1==3){
+			else if(val==3){
 				anim.SetTrigger ("attaccardown");
 			}
 		
