@@ -33,12 +33,12 @@ public class principessa : MonoBehaviour {
         if (col.name == "gambasx") {
             GetComponent<Rigidbody2D> ().AddForce (Vector3.up * Random.Range (100, 200));
             GetComponent<Rigidbody2D> ().AddForce (Vector3.right * Random.Range (200, 600));
-            // Random.Range with ints excludes the upper bound, so numero2 is 0, 1 or 2; on 2 no
+            // Random.Range with ints excludes the upper bound, so val is 0, 1 or 2; on 2 no
             // scream plays, only the knock.
-            int numero2 = Random.Range (0, 3);
-            if (numero2 == 0) {
+            int val = Random.Range (0, 3);
+            if (val == 0) {
                 AudioController.Play ("aaahh");
-            } else if (numero2 == 1) {
+            } else if (val == 1) {
                 AudioController.Play ("aaahh2");
             }
             AudioController.Play ("Knock");
@@ -47,11 +47,11 @@ public class principessa : MonoBehaviour {
 		if (col.name == "gambadx") {
 			GetComponent<Rigidbody2D>().AddForce(Vector3.up * Random.Range(100, 200));
 			GetComponent<Rigidbody2D>().AddForce(Vector3.left * Random.Range(200, 600));
-			int numero2 = Random.Range(0, 3);
-			if (numero2 == 0) {
+			int val = Random.Range(0, 3);
+			if (val == 0) {
 				AudioController.Play("aaahh");
 			}
-			else if (numero2 == 1) {
+			else if (val == 1) {
 				AudioController.Play("aaahh2");
 			}
 			AudioController.Play("Knock");
@@ -89,14 +89,14 @@ public class principessa : MonoBehaviour {
 			if (destra == true) {
 				GetComponent<Rigidbody2D>().AddForce(Vector3.up * Random.Range(300, 1100));
 				GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(500, 800));
-			int numero2 = Random.Range(0, 3);
-			if (numero2 == 0) {
+			int val = Random.Range(0, 3);
+			if (val == 0) {
 				AudioController.Play("yell_01");
 			}
-			else if (numero2 == 1) {
+			else if (val == 1) {
 				AudioController.Play("yell_02");
 			}
-			else if (numero2 == 2) {
+			else if (val == 2) {
 				AudioController.Play("yell_03");
 			}
 			}
