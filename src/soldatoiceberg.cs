@@ -192,11 +192,11 @@ public class soldatoiceberg : MonoBehaviour
 			GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(200, 600));
 			// Screams only while still alive; the knock and damage apply regardless.
 			if (energia >= 1) {
-			int numero2 = Random.Range(0, 3);
-			if (numero2 == 0) {
+			int val = Random.Range(0, 3);
+			if (val == 0) {
 				AudioController.Play("aaahh");
 			}
-			else if (numero2 == 1) {
+			else if (val == 1) {
 				AudioController.Play("aaahh2");
 			}
 			}
@@ -207,11 +207,11 @@ public class soldatoiceberg : MonoBehaviour
 			GetComponent<Rigidbody2D>().AddForce(Vector3.up * Random.Range(100, 200));
 			GetComponent<Rigidbody2D>().AddForce(Vector3.left * Random.Range(200, 600));
 			if (energia >= 1) {
-			int numero2 = Random.Range(0, 3);
-			if (numero2 == 0) {
+			int val = Random.Range(0, 3);
+			if (val == 0) {
 				AudioController.Play("aaahh");
 			}
-			else if (numero2 == 1) {
+			else if (val == 1) {
 				AudioController.Play("aaahh2");
 			}
 			}
@@ -246,14 +246,14 @@ public class soldatoiceberg : MonoBehaviour
 			GetComponent<Rigidbody2D>().AddForce(Vector3.up * Random.Range(300, 1100));
 			GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(500, 800));
 			if (energia >= 1) {
-			int numero2 = Random.Range(0, 3);
-			if (numero2 == 0) {
+			int val = Random.Range(0, 3);
+			if (val == 0) {
 				AudioController.Play("yell_01");
 			}
-			else if (numero2 == 1) {
+			else if (val == 1) {
 				AudioController.Play("yell_02");
 			}
-			else if (numero2 == 2) {
+			else if (val == 2) {
 				AudioController.Play("yell_03");
 			}
 			}
