@@ -71,9 +71,7 @@ public class entraserver : NetworkedMonoBehavior
 		player.SetActive(false);//inizialmente sono disattivati perchè sono ancora nel lobby
 		interfacciaserver.SetActive(false);//inizialmente sono disattivati perchè sono ancora nel lobby
 		interfacciaclient.SetActive(false);
-		string contoserver = string.Empty;
-
-		contorovescia.text = contoserver.ToString ();
+		contorovescia.text = string.Empty;
 
 		//l'utente server vede la casella di scrittura se si vuole cambiare i soldi da mettere 
 		if(IsOwner)
